@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class RequestCancelButton : MonoBehaviour {
+
+	public GameObject requester;
+	public GameObject backButton;
+	public GameObject optionButton;
+	public GameObject menuButton;
+	public GameObject saveLocationMessage;
+	public MainGameScript MGS;
+	public GUI_Button_Feedback highlighting;
+	
+	public virtual void  Start (){
+		MGS=(MainGameScript)GameObject.Find("Main").GetComponent(typeof(MainGameScript));
+		if(gameObject.GetComponent(typeof(GUI_Button_Feedback)))highlighting = (GUI_Button_Feedback)gameObject.GetComponent(typeof(GUI_Button_Feedback));
+	}
+	
+	public virtual void  Update (){
+	
+	}
+	
+	public virtual void  OnMouseUp (){
+		if (highlighting) { highlighting.Click(); if (highlighting.clickSound) MGS.interpreter.PlaySound(highlighting.clickSound); };
+		Data.clickRecognized=true;
+		
+		((SaveRequest)requester.GetComponent(typeof(SaveRequest))).Cancel();
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class RequestNoSaveOnQuit : MonoBehaviour {
+
+	public GameObject requester;
+	public GameObject plane;
+	public MainGameScript MGS;
+	
+	public GUI_Button_Feedback highlighting;
+
+	public virtual void  Start (){
+		MGS=(MainGameScript)GameObject.Find("Main").GetComponent(typeof(MainGameScript));
+		if(gameObject.GetComponent(typeof(GUI_Button_Feedback)))highlighting = (GUI_Button_Feedback)gameObject.GetComponent(typeof(GUI_Button_Feedback));
+	}
+	
+	public virtual void  Update (){
+	
+	}
+	
+	public virtual void  OnMouseUp (){
+		if (highlighting) { highlighting.Click(); if (highlighting.clickSound) MGS.interpreter.PlaySound(highlighting.clickSound); };
+		Data.clickRecognized=true;
+		Data.blockMenuInput=false;
+		Data.wantsToMenu=true;
+		plane.SetActive(false);
+		requester.SetActive(false);
+		
+		((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
+		Time.timeScale=1;
+		((MainGameScript)MGS.GetComponent(typeof(MainGameScript))).GoToMainMenu();
+	}
+}

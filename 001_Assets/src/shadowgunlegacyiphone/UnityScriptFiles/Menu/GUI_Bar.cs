@@ -1,0 +1,87 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[System.Serializable]
+public class GUI_Bar : MonoBehaviour
+{
+	public GameObject[] visualization;
+	public Vector3 position;
+	public int optionIndex;
+	public float step;
+
+	public GUI_Bar() 
+	{}
+
+	public virtual void Start (
+			) 
+	{
+		position = gameObject.transform.localPosition;
+		System.Int32 switchValue = optionIndex;
+		if (switchValue == 0)
+		{
+			for (int i = 0; i < visualization.Length; i++)
+			{
+				if (!(i >= Data.musicStrength))
+				{
+					visualization[i].SetActive(true);
+				}
+				else
+				{
+					visualization[i].SetActive(false);
+				}
+			}
+		}
+		else if (switchValue == 1)
+		{
+			for (int i = 0; i < visualization.Length; i++)
+			{
+				if (!(i >= Data.soundStrength))
+				{
+					visualization[i].SetActive(true);
+				}
+				else
+				{
+					visualization[i].SetActive(false);
+				}
+			}
+		}
+	}
+
+	public virtual void Update (
+			) 
+	{}
+
+	public virtual void computePosition (
+			) 
+	{
+		System.Int32 switchValue = optionIndex;
+		if (switchValue == 0)
+		{
+			for (int i = 0; i < visualization.Length; i++)
+			{
+				if (!(i >= Data.musicStrength))
+				{
+					visualization[i].SetActive(true);
+				}
+				else
+				{
+					visualization[i].SetActive(false);
+				}
+			}
+		}
+		else if (switchValue == 1)
+		{
+			for (int i = 0; i < visualization.Length; i++)
+			{
+				if (!(i >= Data.soundStrength))
+				{
+					visualization[i].SetActive(true);
+				}
+				else
+				{
+					visualization[i].SetActive(false);
+				}
+			}
+		}
+	}
+}
