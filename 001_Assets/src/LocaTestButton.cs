@@ -328,11 +328,11 @@ public class GUI_LocaTestButton : MonoBehaviour
 					break;
 				
 				case "ru":
-					currentLanguage = 2;
+					currentLanguage = 3;
 					break;
 				
 				case "fr":
-					currentLanguage = 3;
+					currentLanguage = 2;
 					break;
 					
 				case "es":
@@ -367,11 +367,11 @@ public class GUI_LocaTestButton : MonoBehaviour
 					break;
 				
 				case "ru":
-					currentLanguage = 2;
+					currentLanguage = 3;
 					break;
 				
 				case "fr":
-					currentLanguage = 3;
+					currentLanguage = 2;
 					break;
 				
 				case "it":

@@ -447,7 +447,6 @@ public class MainGameScript : MonoBehaviour
                     autoSaveTimer -= Time.deltaTime;
                     if (autoSaveTimer < 0) {autoSaveState = 2; }
                     if (Data.currentSceneIndex != Data.menuScene) Data.SaveAutoSave();
-                    autoSaveState = 0;
                     break;
 
             }

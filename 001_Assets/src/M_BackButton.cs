@@ -114,6 +114,7 @@ public class GUI_M_BackButton : MonoBehaviour
 				
 				if(LocalizationManager.chosenNotReadyLanguage == false) {
 					((CinemaPanel)GameObject.Find("PanelCinema").GetComponent(typeof(CinemaPanel))).Hide();
+					((CreditsPanel)GameObject.Find("PanelCredits").GetComponent(typeof(CreditsPanel))).Hide();
 					((MenuOptionsPanel)GameObject.Find("PanelMOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
 					((MenuLoadSavePanel)GameObject.Find("PanelMLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
 					

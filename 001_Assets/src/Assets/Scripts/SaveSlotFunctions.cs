@@ -29,10 +29,18 @@ public class SaveSlotFunctions : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		
+		//langes Drücken: der Slot wackelt und zeigt den Löschen-Button
+		if (!Input.GetMouseButton(0) || !gameObject.guiTexture.HitTest(Input.mousePosition)) timer = -1;
+		else if (timer < 0) timer = Time.realtimeSinceStartup;
+		else if (Time.realtimeSinceStartup - timer > 1 && !deleteButton.activeSelf) {
+			deleteButton.SetActive(true);
+			transform.gameObject.animation.CrossFade("SaveSlotShake");
+		}
 	}
 	
 	public virtual void Init (int index, string datum, string ort, string picture, bool inGame) {
+		slot = index;
+		((SlotDeleteButton)deleteButton.GetComponent(typeof(SlotDeleteButton))).slot = index;
 		transform.FindChild("Text").guiText.text = datum;
 
 		int loId = -1;

@@ -42,11 +42,13 @@ public class ShowInvButton_Functions : MonoBehaviour {
 				over = false;
 				mainGameScript.showInventory();
 				mainGameScript.GuiCursor.SetActive(false);
+				if(this.name.Substring(0,1) == "!") mainGameScript.startInvTouchAction(int.Parse(sName));
 				OnMouseExit();
 			}
 			if(over){
 				if(touch.phase == TouchPhase.Moved && !this.gameObject.guiTexture.HitTest(touch.position))
 				{
+					if(touchBeganHere && this.name.Substring(0,1) == "!") mainGameScript.StartMouseDrag();
 					over = false;
 					touchBeganHere = false;
 				}
@@ -63,6 +65,7 @@ public class ShowInvButton_Functions : MonoBehaviour {
 
 		mainGameScript.setNewGuiMouseOver(int.Parse(sName));
 		if((Data.curIndexOnMouse != -1)) mainGameScript.showInventory();
+		if(this.name.Substring(0,1) == "!" && Input.GetMouseButtonUp(1)) mainGameScript.startInvMouseAction(int.Parse(sName), true);
 	}
 	
 	public void OnMouseEnter(){
@@ -70,7 +73,7 @@ public class ShowInvButton_Functions : MonoBehaviour {
 	}
 	
 	public void OnMouseDown(){
-		
+		if(this.name.Substring(0,1) == "!") mainGameScript.startInvMouseAction(int.Parse(sName));
 	}
 	
 	public void OnMouseExit(){

@@ -104,6 +104,7 @@ public class Loading : MonoBehaviour
 		}
 		yield return Application.LoadLevelAsync("Game");
 		this.loadComplete = true;
+		Data.MGS.GoToMainMenu();
 	}
 	
 	public virtual void SetLoadTimer( string _loadInfo )

@@ -130,7 +130,7 @@ public class GUI_M_iCloud : MonoBehaviour
 		    for (int j=0;j<3;j++)
 	    		Data.aSaveGames.Push(data[j]);
 	    		
-		    menu.ClearSaveGames();
+		    menu.ClearSlots();
 		    Data.Save();
 		    menu.GetSaveGames();
 

@@ -334,7 +334,7 @@ public partial class Interpreter : MonoBehaviour
 				else if( b.Length == 5 && b.Substring(0,5) == "endif" ) 
 				{
 				}
-				else if( b.Length > 5 && b.Substring(0,5) == "text(" ) SetText(b.Substring(5) );
+				else if( b.Length > 5 && b.Substring(0,5) == "text(" ) SetText(b.Substring(5, b.Length - 6) );
 				else if( b.Length > 3 && b.Substring(0, 3) == "if(" ) SetIf(b.Substring(3));
 										
 				else if( b.Length > 8 && b.Substring(0,8) == "restart(" ) StartCoroutine(SetRestart(b.Substring(8) ));

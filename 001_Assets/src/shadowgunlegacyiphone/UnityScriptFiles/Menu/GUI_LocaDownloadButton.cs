@@ -168,7 +168,7 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 			{
 				Directory.CreateDirectory(path + "/Documents");
 			}
-			if (File.Exists(path + "/Documents/loca_" + LocalizationManager.locaManager.GetPathOfLanguage(language) + ".unity3d"))
+			if (!skip && File.Exists(path + "/Documents/loca_" + LocalizationManager.locaManager.GetPathOfLanguage(language) + ".unity3d"))
 			{
 				File.Delete(path + "/Documents/loca_" + LocalizationManager.locaManager.GetPathOfLanguage(language) + ".unity3d");
 			}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityScript.Lang;
 [System.Serializable]
-public class LoadSavePanel : MonoBehaviour
+public class MenuLoadSavePanel : MonoBehaviour
 {
 	public float scrollIndex;
 	public MainGameScript MGS;
@@ -14,7 +14,7 @@ public class LoadSavePanel : MonoBehaviour
 	public Vector3 scrollStartPosition;
 	public Array testArray;
 	public int slotCount;
-	public LoadSavePanel() {}
+	public MenuLoadSavePanel() {}
 	
 	
 	public virtual void Start (

@@ -1,0 +1,7 @@
+/// <summary>
+/// CData: globaler Zugriff auf den Upsight-Manager.
+/// </summary>
+public static class CData
+{
+	public static AAAUpsightManager upsightManager;
+}
