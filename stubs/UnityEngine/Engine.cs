@@ -62,6 +62,14 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
+
+		// Takes a built hierarchy out of the scene: a prefab, which only Instantiate brings in (no messages, not found).
+		public static void MakePrefab(GameObject root)
+		{
+			foreach (Transform t in root.transform.children) MakePrefab(t.gameObject);
+			objects.Remove(root);
+			foreach (Component c in root.components) { behaviours.Remove(c as MonoBehaviour); ticking.Remove(c); }
+		}
 		internal static IEnumerable<GameObject> AllObjects() { return objects.ToArray().Where(o => !o.destroyed); }
 		public static GameObject[] Objects() { return AllObjects().ToArray(); }
 

@@ -1,0 +1,56 @@
+// The start: hosts the game in a console. Commands on standard input, one a line:
+// click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, quit.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+namespace Player
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+			string data = "PlayerData";
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				if (args[i] == "--platform") platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
+				else if (args[i] == "--data") data = args[i + 1];
+			}
+			string resources = Path.Combine(AppContext.BaseDirectory, "Resources");
+			if (!Directory.Exists(resources)) resources = Path.Combine("001_Assets", "src", "Resources");
+			GameHost.Start(data, platform, resources);
+			GameHost.Wait(1);
+			Console.Write(GameHost.Show());
+			string line;
+			while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
+			{
+				string[] w = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length == 0) continue;
+				string arg = w.Length > 1 ? w[1].Trim() : "";
+				try
+				{
+					switch (w[0])
+					{
+						case "click": GameHost.Click(arg); break;
+						case "rclick": GameHost.Click(arg, 1); break;
+						case "hold":
+							int space = arg.LastIndexOf(' ');
+							GameHost.Hold(arg.Substring(0, space), float.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture)); break;
+						case "touch": GameHost.Touch(arg); break;
+						case "key": GameHost.Key(arg); break;
+						case "wait": GameHost.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+						case "show": Console.Write(GameHost.Show()); break;
+						case "answer": if (!GameHost.Answer(arg.ToUpperInvariant())) Console.WriteLine("no popup is open"); break;
+						case "quit": Application.Quit(); break;
+						default: Console.WriteLine("commands: click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, quit"); break;
+					}
+				}
+				catch (ArgumentException e) { Console.WriteLine(e.Message); }
+			}
+			PlayerPrefs.Save();
+			return 0;
+		}
+	}
+}
