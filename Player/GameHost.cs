@@ -34,7 +34,7 @@ namespace Player
 			Engine.RegisterLevel("MainMenu", BuildMainMenu);
 			Engine.RegisterLevel("Room1", () => BuildRoom(false));
 			Engine.RegisterLevel("Room2", () => BuildRoom(true));
-			Engine.RegisterLevel("CloseUp", BuildCloseUp);
+			Engine.RegisterLevel("SafeCloseUp", BuildCloseUp);
 			Resources.Register("PlayerCharacters/Nina", Prefab(BuildNina));
 			Engine.Build(() =>
 			{
@@ -126,7 +126,7 @@ namespace Player
 			SetCharacterAnimations s = nina.AddComponent<SetCharacterAnimations>();
 			s.idleAnimation = "idle"; s.speakingAnimation = "talk"; s.speakEndAnimation = "talkEnd";
 			s.additiveAnimationNames = new string[0]; s.sameLayerAnimationNames = new string[0]; s.speakingBones = new Transform[0]; s.loopingAnimations = new[] { "idle" };
-			nina.AddComponent<NavMeshAgent>().speed = 4;
+			nina.AddComponent<NavMeshAgent>().speed = 8;
 			nina.AddComponent<NinaAction>();
 			return nina;
 		}
@@ -750,6 +750,8 @@ namespace Player
 			line("tooltip", TextOf("TooltipText"));
 			line("blend", TextOf("BlendText"));
 			line("subtitle", TextOf("SubtitleText"));
+			MMT.MobileMovieTexture movie = GameObject.Find("Video").GetComponent<MMT.MobileMovieTexture>();
+			line("video", movie.isPlaying ? movie.m_path + (movie.pause ? " (paused)" : "") : "");
 			line("diary", (TextOf("DiaryPage") + " " + TextOf("DiaryPageNumber")).Trim());
 			line("dialog", string.Join(" | ", Engine.Objects().Where(o => o.GetComponent<DialogOption>() != null && o.activeInHierarchy).Select(o => o.name + " " + o.guiText.text)));
 			line("inventory", string.Join(", ", Engine.Objects().Where(o => o.name.StartsWith("!") && o.name != "!slot" && OnScreen(o)).Select(o => o.name + " " + Label(int.Parse(o.name.Substring(1))))));

@@ -14,6 +14,6 @@ public class DialogOption : MonoBehaviour
 
 	public virtual void OnMouseUp()
 	{
-		if (!Data.MGS.blockInput) Data.MGS.startDlgTouchAction(row);
+		Data.MGS.startDlgTouchAction(row);
 	}
 }
