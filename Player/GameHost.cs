@@ -70,6 +70,7 @@ namespace Player
 		{
 			GameObject go = Obj(name, parent, x, y, z);
 			go.AddComponent<GUIText>().text = text;
+			go.layer = 2;
 			return go;
 		}
 
@@ -200,7 +201,7 @@ namespace Player
 
 			GameObject dlg = Gui("DlgPanel", gui, 0, 0, 1, 1024, 96);
 			dlg.GetComponent<GUITexture>().pixelInset = new Rect(0, 0, 1024, 96);
-			GameObject option = Prefab(() => { GameObject o = Text("Option", null, 0, 0, 0); o.AddComponent<DialogOption>(); return o; });
+			GameObject option = Prefab(() => { GameObject o = Text("Option", null, 0, 0, 0); o.layer = 0; o.AddComponent<DialogOption>(); return o; });
 			DialogSystem dialogs = Obj("DialogSystem", gui, 0, 0, 0).AddComponent<DialogSystem>();
 			dialogs.optionPrefab = option;
 			mgs.dialogSystem = dialogs.gameObject;
@@ -763,6 +764,8 @@ namespace Player
 					hotspots.Add(Data.aObj[row, 1] + " (" + Label(row) + ")");
 			}
 			line("hotspots", string.Join(", ", hotspots));
+			line("slots", string.Join(" | ", Engine.Objects().Where(o => o.GetComponent<SaveSlotFunctions>() != null && OnScreen(o))
+				.Select(o => o.GetComponent<SaveSlotFunctions>().slot + ": " + o.transform.Find("Text").guiText.text + " " + o.transform.Find("Text2").guiText.text)));
 			if (mgs.Player && !mgs.sceneIsCloseUp && Application.loadedLevelName != "MainMenu")
 				line("player", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F1}, {1:F1}", mgs.Player.transform.position.x - 1000, mgs.Player.transform.position.z));
 			line("buttons", string.Join(", ", Engine.Objects().Where(o => OnScreen(o) && o.GetComponent<GUITexture>() != null && o.layer != 2

@@ -47,6 +47,10 @@ public class SaveRequest : MonoBehaviour {
 			Data.menu=true;
 			((MainGameScript)MGS.GetComponent(typeof(MainGameScript))).GoToMainMenu();
 		}
+		else {
+			((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
+			MGS.BlockPlayerInput(false);
+		}
 		
 		transform.gameObject.SetActive(false);
 		Data.menu=false;
