@@ -12,6 +12,8 @@ namespace Player
 	public static class GameHost
 	{
 		public const float FrameTime = 1f / 30;
+		// The game's download server (language packs, screenplay updates): on this machine.
+		public static string Server = "http://127.0.0.1:8765/";
 		static Texture2D blank;
 		static AudioClip click;
 
@@ -19,8 +21,7 @@ namespace Player
 		public static void Start(string dataDir, RuntimePlatform platform, string resources)
 		{
 			Engine.Reset();
-			foreach (Type t in new[] { typeof(Data), typeof(CData), typeof(LocalizationManager), typeof(Inventory), typeof(GUI_ScaleAndPositionMain), typeof(Upsight), typeof(RateUsPopUp) })
-				t.TypeInitializer?.Invoke(null, null);
+			ResetStatics();
 			Screen.SetResolution(1024, 768, true);
 			Resources.folder = resources;
 			Directory.CreateDirectory(dataDir);
@@ -45,6 +46,23 @@ namespace Player
 				LocalizationManager loca = loading.AddComponent<LocalizationManager>();
 				loca.bundleLanguages = new[] { LocaManagerEdit.Language.Russian };
 			});
+		}
+
+		// A new start is a new process: the game's static state goes back to how the process began.
+		static readonly Type[] statics = { typeof(Data), typeof(CData), typeof(LocalizationManager), typeof(Inventory), typeof(GUI_ScaleAndPositionMain), typeof(Upsight), typeof(RateUsPopUp) };
+		static readonly Dictionary<System.Reflection.FieldInfo, object> initial = statics
+			.SelectMany(t => t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
+		static void ResetStatics()
+		{
+			foreach (KeyValuePair<System.Reflection.FieldInfo, object> f in initial)
+			{
+				object v = f.Value;
+				if (v is System.Array) v = ((System.Array)v).Clone();
+				else if (v != null && !(v is string) && !f.Key.FieldType.IsValueType && f.Key.FieldType.GetConstructor(Type.EmptyTypes) != null) v = Activator.CreateInstance(f.Key.FieldType);
+				f.Key.SetValue(null, v);
+			}
 		}
 
 		// ---- building blocks ----
@@ -413,11 +431,13 @@ namespace Player
 			Button<FacebookButton>("BtnFacebook", buttons, 0.1f, 0.2f, 10, 60, 60).url = "https://www.facebook.com/example_game";
 			Button<TwitterButton>("BtnTwitter", buttons, 0.18f, 0.2f, 10, 60, 60);
 			PortalButton portal = Button<PortalButton>(Row("portal").ToString(), buttons, 0.5f, 0.24f);
+			DownloadSP update = Button<DownloadSP>("BtnUpdateScreenplay", buttons, 0.9f, 0.9f, 10, 60, 60);
+			update.url = Server + "screenplayUpdate.txt"; update.fileName = "screenplayUpdate"; update.updateScreenplay = true;
 
 			GameObject loadPanel = SavePanel("PanelMLoadSave", mgs, plane, false);
 			foreach (bool upload in new[] { true, false })
 			{
-				GUI_M_iCloud button = Button<GUI_M_iCloud>(upload ? "BtnICloudUpload" : "BtnICloudDownload", buttons, upload ? 0.82f : 0.9f, 0.2f, 10, 60, 60);
+				GUI_M_iCloud button = Button<GUI_M_iCloud>(upload ? "BtnICloudUpload" : "BtnICloudDownload", loadPanel, upload ? 0.82f : 0.9f, 0.1f, 5, 60, 60);
 				button.upload = upload; button.plane = plane;
 				button.menu = loadPanel.GetComponent<MenuLoadSavePanel>();
 				button.requester = Obj(upload ? "ICloudUploadRequester" : "ICloudDownloadRequester", null, 0, 0, 0);
@@ -427,7 +447,7 @@ namespace Player
 				RequestBackButton no = Button<RequestBackButton>(upload ? "BtnICloudUploadNo" : "BtnICloudDownloadNo", button.requester, 0.6f, 0.5f, 251, 140);
 				no.requester = button.requester; no.plane = plane;
 				button.requester.SetActive(false);
-				button.errorRequester = ErrorRequester(upload ? "ICloudErrorUpload" : "ICloudErrorDownload", plane);
+				button.errorRequester = ErrorRequester(upload ? "ICloudUploadErrorRequester" : "ICloudDownloadErrorRequester", plane);
 			}
 
 			GameObject cinemaPanel = Obj("PanelCinema", null, 12000, 0, 300);
@@ -493,7 +513,7 @@ namespace Player
 			p.shadow = checks[0]; p.activateSleep = checks[1]; p.antialiasing = checks[2]; p.subtitles = checks[3];
 
 			GUI_LocaDownloadButton download = PlaneButton("BtnLanguageDownload", panel, 6, -1).AddComponent<GUI_LocaDownloadButton>();
-			download.serverPath = "http://127.0.0.1:8765/";
+			download.serverPath = Server;
 			download.plane = plane;
 			download.textPanel = Text("DownloadText", panel, 0.5f, 0.4f, 250).GetComponent<GUIText>();
 			download.progressPanel = Text("DownloadProgress", panel, 0.5f, 0.35f, 250).GetComponent<GUIText>();
@@ -504,7 +524,7 @@ namespace Player
 			RequestBackButton no = Button<RequestBackButton>("BtnDownloadNo", download.requester, 0.6f, 0.5f, 251, 140);
 			no.requester = download.requester; no.plane = plane;
 			download.requester.SetActive(false);
-			download.errorRequester = ErrorRequester("DownloadError", plane);
+			download.errorRequester = ErrorRequester("DownloadErrorRequester", plane);
 			download.gameObject.SetActive(false);
 			back.requester = download.requester; back.blackPlane = plane;
 
@@ -772,6 +792,10 @@ namespace Player
 				&& o.GetComponents(typeof(MonoBehaviour)).Any(c => c.GetType().GetMethod("OnMouseUp") != null) && !o.name.StartsWith("!")).Select(o => o.name)));
 			line("panels", string.Join(", ", Engine.Objects().Where(o => (o.name.StartsWith("Panel") && o.name != "PanelInventory" && o.transform.position.x < 1000 && o.GetComponent<MonoBehaviour>() != null && o.activeInHierarchy)
 				|| ((o.name.EndsWith("Requester") || o.name.EndsWith("Information") || o.name == "SaveRequest") && o.activeInHierarchy)).Select(o => o.name)));
+			if (Engine.Objects().Any(o => o.GetComponent<MenuOptionsPanel>() != null && o.transform.position.x < 1000))
+				line("options", string.Format("music {0}, sound {1}, shadow {2}, sleep {3}, antialiasing {4}, subtitles {5}, speech {6}, text {7}",
+					Data.musicStrength, Data.soundStrength, Data.shadow, Data.activateSleep, Data.antialiasing, Data.subtitles,
+					LocalizationManager.locaManager.speechLanguage, LocalizationManager.locaManager.textLanguage));
 			if (RateUsPopUp.Open != null) line("popup", RateUsPopUp.Open.title + ": " + RateUsPopUp.Open.message);
 			return b.ToString();
 		}

@@ -16,13 +16,13 @@ public class CEvent
 
 public class IOSNativeSettings
 {
-	public static readonly IOSNativeSettings Instance = new IOSNativeSettings();
+	public static IOSNativeSettings Instance = new IOSNativeSettings();
 	public string AppleId = "";
 }
 
 public class IOSNative
 {
-	public static readonly IOSNative instance = new IOSNative();
+	public static IOSNative instance = new IOSNative();
 	public bool initialized;
 	// Off iOS there is nothing to start.
 	public void Init() { initialized = true; }

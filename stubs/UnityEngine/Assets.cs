@@ -131,7 +131,8 @@ namespace UnityEngine
 			return body;
 		}
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1 : 0; } }
+		// All of it once it has arrived; a failed request brought nothing.
+		public float progress { get { return isDone && error == null ? 1 : 0; } }
 		public string error
 		{
 			get

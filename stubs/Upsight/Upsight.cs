@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class Upsight
 {
-	public static readonly List<string> Calls = new List<string>();
+	public static List<string> Calls = new List<string>();
 	static void Record(string call) { Calls.Add(call); Debug.Log("Upsight: " + call); }
 	public static void init(string appToken, string appSecret, object options) { Record("init " + appToken); }
 	public static void requestAppOpen() { Record("requestAppOpen"); }

@@ -60,6 +60,7 @@ public class SaveRequest : MonoBehaviour {
 	public virtual void  Delete (){
 		Data.blockMenuInput=false;
 		Data.DeleteFromSlot(m_slot);//Delete slot from Saves Data
+		((MenuLoadSavePanel)transform.gameObject.transform.parent.gameObject.GetComponent(typeof(MenuLoadSavePanel))).ClearSlots();
 		((MenuLoadSavePanel)transform.gameObject.transform.parent.gameObject.GetComponent(typeof(MenuLoadSavePanel))).GetSaveGames();
 		
 	

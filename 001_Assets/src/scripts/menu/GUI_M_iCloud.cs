@@ -128,7 +128,7 @@ public class GUI_M_iCloud : MonoBehaviour
 		    string[] data = buffer.Split(new char[]{"~"[0]});
 		    
 		    for (int j=0;j<3;j++)
-	    		Data.aSaveGames.Push(data[j]);
+	    		if (data[j] != string.Empty) Data.aSaveGames.Push(data[j]);
 	    		
 		    menu.ClearSlots();
 		    Data.Save();

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using Player;
+using UnityEngine;
+
+// Runs the game as the Player does, for the tests: a fresh data folder, the menu's first-start notice closed.
+public static class Play
+{
+	public static string Resources = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../001_Assets/src/Resources"));
+	public static StringWriter Output;
+
+	public static string NewDataFolder()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "tunguska-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		return dir;
+	}
+
+	public static string Start(string data = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer, bool closeNotice = true)
+	{
+		data = data ?? NewDataFolder();
+		Engine.Log = TextWriter.Null;
+		Application.Output = Output = new StringWriter();
+		GameHost.Start(data, platform, Resources);
+		GameHost.Wait(1);
+		if (closeNotice && GameObject.Find("BtnNoLanguageOk") != null) GameHost.Click("BtnNoLanguageOk");
+		return data;
+	}
+
+	public static void NewGame(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+	{
+		Start(null, platform);
+		GameHost.Click("BtnStart");
+		GameHost.Wait(2);
+	}
+
+	public static string Show() { return GameHost.Show(); }
+
+	public static string Line(string key)
+	{
+		string l = Show().Split('\n').FirstOrDefault(s => s.StartsWith(key + ": "));
+		return l == null ? "" : l.Substring(key.Length + 2).Trim();
+	}
+
+	public static int Row(string name)
+	{
+		for (int i = 0; i < Data.aObj.GetLength(0); i++) if (Data.aObj[i, 1] == name) return i;
+		return -1;
+	}
+
+	public static void Console(string command)
+	{
+		Interpreter interpreter = GameObject.Find("PanelInventory").GetComponent<Interpreter>();
+		interpreter.konsole = command;
+		interpreter.executeKonsole = true;
+		GameHost.Step(2);
+	}
+
+	// The key from the drawer (the diary opens on it; Escape closes it).
+	public static void TakeKey()
+	{
+		GameHost.Click("Drawer");
+		GameHost.Wait(3);
+		GameHost.Key("Escape");
+	}
+
+	// In the in-game menu: the new-save slot, then yes.
+	public static void SaveToNewSlot()
+	{
+		GameHost.Click(Engine.Objects().First(o => o.name.EndsWith("_Save") && o.activeInHierarchy).name);
+		GameHost.Click("BtnSaveYes");
+		GameHost.Wait(2);
+	}
+
+	public static void NoErrors()
+	{
+		Xunit.Assert.Empty(Engine.Errors);
+	}
+}
