@@ -19,6 +19,7 @@ public static class Play
 
 	public static string Start(string data = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer, bool closeNotice = true)
 	{
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		data = data ?? NewDataFolder();
 		Engine.Log = TextWriter.Null;
 		Application.Output = Output = new StringWriter();
@@ -46,6 +47,12 @@ public static class Play
 	public static int Row(string name)
 	{
 		for (int i = 0; i < Data.aObj.GetLength(0); i++) if (Data.aObj[i, 1] == name) return i;
+		return -1;
+	}
+
+	public static int RowIn(string[] lines, string name)
+	{
+		for (int i = 1; i < lines.Length; i++) if (lines[i].Split('\t')[1] == name) return i - 1;
 		return -1;
 	}
 
