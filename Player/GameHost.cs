@@ -178,6 +178,7 @@ namespace Player
 			mgs.layer3DObjects = 1 << 15;
 			mgs.walkMeshLayer = 1 << 8;
 			mgs.TooltipOnTop = true;
+			mgs.scrollRegionWidth = 0.3f;
 			mgs.interactButtonClickSound = mgs.walkButtonClickSound = mgs.setButtonsSound = mgs.successKombiSound = mgs.failKombiSound = click;
 			mgs.autoSavePanel = Gui("AutoSavePanel", gui, 0.9f, 0.9f, 20, 80, 80);
 			mgs.touchFeedbackObject = Gui("TouchFeedback", gui, 0.5f, -10, 20, 40, 40);
@@ -615,7 +616,7 @@ namespace Player
 			{
 				infos.scrollableScreen = true;
 				infos.sceneScreenWidth = 1600;
-				infos.Cam3D.gameObject.AddComponent<ScrollCamera>();
+				infos.Cam3D.gameObject.AddComponent<ScrollCamera>().unitsPerPixel = 0.002f;
 				Hotspot("Exit", -6.5f, 1, 2, 5);
 				Hotspot("Safe", 6, -2, 2, 2);
 				Hotspot("TV", 5.5f, 3, 2, 1.5f);
@@ -736,6 +737,12 @@ namespace Player
 			return open;
 		}
 
+		static float Round(float v)
+		{
+			v = (float)Math.Round(v, 1);
+			return v == 0 ? 0 : v;
+		}
+
 		static bool OnScreen(GameObject go)
 		{
 			if (!go.activeInHierarchy) return false;
@@ -787,7 +794,7 @@ namespace Player
 			line("slots", string.Join(" | ", Engine.Objects().Where(o => o.GetComponent<SaveSlotFunctions>() != null && OnScreen(o))
 				.Select(o => o.GetComponent<SaveSlotFunctions>().slot + ": " + o.transform.Find("Text").guiText.text + " " + o.transform.Find("Text2").guiText.text)));
 			if (mgs.Player && !mgs.sceneIsCloseUp && Application.loadedLevelName != "MainMenu")
-				line("player", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F1}, {1:F1}", mgs.Player.transform.position.x - 1000, mgs.Player.transform.position.z));
+				line("player", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F1}, {1:F1}", Round(mgs.Player.transform.position.x - 1000), Round(mgs.Player.transform.position.z)));
 			line("buttons", string.Join(", ", Engine.Objects().Where(o => OnScreen(o) && o.GetComponent<GUITexture>() != null && o.layer != 2
 				&& o.GetComponents(typeof(MonoBehaviour)).Any(c => c.GetType().GetMethod("OnMouseUp") != null) && !o.name.StartsWith("!")).Select(o => o.name)));
 			line("panels", string.Join(", ", Engine.Objects().Where(o => (o.name.StartsWith("Panel") && o.name != "PanelInventory" && o.transform.position.x < 1000 && o.GetComponent<MonoBehaviour>() != null && o.activeInHierarchy)

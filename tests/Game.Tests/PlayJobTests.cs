@@ -1,0 +1,379 @@
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+// Playing a scene: pointing, looking, using, walking, items, dialogs, videos, menus in the game.
+public class PlayJobTests
+{
+	static void HallWithKey()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+	}
+
+	[Fact]
+	public void PointingShowsTheTooltip()
+	{
+		Play.NewGame();
+		Input.SetMousePosition(GameHost.ScreenPoint(GameHost.Find("Drawer")).Value);
+		GameHost.Step(2);
+		Assert.Equal("Schublade", Play.Line("tooltip"));
+	}
+
+	[Fact]
+	public void RightClickLooksAndClickUsesAfterWalking()
+	{
+		Play.NewGame();
+		GameHost.Click("Drawer", 1);
+		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
+		Assert.Equal("Nina", Play.Line("speaker"));
+		GameHost.Wait(2);
+		GameHost.Click("Professor");
+		Assert.Equal("-4.0, -2.0", Play.Line("player"));
+		GameHost.Wait(4);
+		Assert.Equal(Play.Row("Professor"), Data.actionSave);
+		Assert.True(Data.MGS.inDialogState);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ClickOnTheFloorWalksThere()
+	{
+		Play.NewGame();
+		GameHost.Click("WalkMesh");
+		GameHost.Wait(1);
+		Assert.Equal("0.0, 0.0", Play.Line("player"));
+	}
+
+	[Fact]
+	public void ExitWalksThenLeavesAndDoubleClickLeavesAtOnce()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Step(3);
+		Assert.Equal("Room1", Application.loadedLevelName);
+		GameHost.Wait(3);
+		Assert.Equal("Room2", Application.loadedLevelName);
+		GameHost.Click("Exit");
+		GameHost.Click("Exit");
+		GameHost.Wait(1);
+		Assert.Equal("Room1", Application.loadedLevelName);
+		Assert.Equal("4.0, 0.0", Play.Line("player"));
+	}
+
+	[Fact]
+	public void ItemOnHotspotRunsTheCombination()
+	{
+		HallWithKey();
+		GameHost.Click("!" + Play.Row("key"));
+		Assert.Equal(Play.Row("key"), Data.curIndexOnMouse);
+		GameHost.Click("Box");
+		GameHost.Wait(1);
+		Assert.Equal("Die Kiste ist offen!", Play.Line("text"));
+		GameHost.Wait(2);
+		Assert.Equal("", Play.Line("inventory"));
+		Assert.True(Data.GameProgressArray[1]);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ItemWithoutCombinationIsDropped()
+	{
+		HallWithKey();
+		GameHost.Click("!" + Play.Row("key"));
+		GameHost.Click("TV");
+		Assert.Equal(-1, Data.curIndexOnMouse);
+		Assert.Equal("", Play.Line("text"));
+	}
+
+	[Fact]
+	public void DialogOptionsRunAndEndTheDialog()
+	{
+		Play.NewGame();
+		GameHost.Click("Professor");
+		GameHost.Wait(4);
+		Assert.Equal("Option27 Wo ist mein Vater? | Option28 Auf Wiedersehen.", Play.Line("dialog"));
+		GameHost.Click("Option27");
+		Assert.Equal("Guten Tag, Professor!", Play.Line("text"));
+		GameHost.Wait(4);
+		Assert.Equal("Option28 Auf Wiedersehen.", Play.Line("dialog"));
+		Assert.Equal("true", Data.aObj[Play.Row("note"), 3]);
+		GameHost.Click("Option28");
+		GameHost.Wait(2);
+		Assert.False(Data.MGS.inDialogState);
+		Assert.Equal("", Play.Line("dialog"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void InventoryIconsLookUseAndCombine()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		Play.Console("addInv(" + Play.Row("note") + ",false)");
+		GameHost.Wait(1);
+		GameHost.Click("!" + Play.Row("note"), 1);
+		Assert.Equal("Ein Zettel mit Zahlen: 1 2.", Play.Line("text"));
+		GameHost.Wait(2);
+		GameHost.Click("!" + Play.Row("note"));
+		GameHost.Click("!" + Play.Row("key"));
+		Assert.Equal("Auf dem Zettel steht die Nummer des Tresors.", Play.Line("text"));
+	}
+
+	[Fact]
+	public void InventoryScrollsWhenFull()
+	{
+		Play.NewGame();
+		for (int i = 0; i < 8; i++) Play.Console("addInv(" + Play.Row(i % 2 == 0 ? "key" : "note") + ",false)");
+		GameHost.Wait(1);
+		Inventory inventory = GameObject.Find("PanelInventory").GetComponent<Inventory>();
+		Assert.True(inventory.scrollIndex > 0);
+		GameHost.Click("BtnScrollLeft");
+		Assert.Equal(1, inventory.scrollIndex);
+		GameHost.Click("BtnScrollLeftTwo");
+		Assert.Equal(0, inventory.scrollIndex);
+		GameHost.Click("BtnScrollRight");
+		Assert.Equal(1, inventory.scrollIndex);
+	}
+
+	[Fact]
+	public void SkipTextAndPauseTheCutscene()
+	{
+		Play.NewGame();
+		GameHost.Click("Drawer", 1);
+		GameHost.Click("PauseButton");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Data.MGS.paused);
+		GameHost.Click("PlayButton");
+		Assert.Equal(1, Time.timeScale);
+		GameHost.Key("space");
+		Assert.Equal(0, Time.timeScale);
+		GameHost.Key("space");
+		GameHost.Click("Door", 1);
+		Assert.Equal("", Play.Line("text"));
+	}
+
+	[Fact]
+	public void VideoPlaysWithSubtitlesPausesAndResumes()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		GameHost.Click("TV");
+		GameHost.Wait(2.2f);
+		Assert.Equal("intro", Play.Line("video"));
+		Assert.Equal("...in Tunguska.", Play.Line("subtitle"));
+		GameHost.Click("TV", 1);
+		Assert.Equal("intro (paused)", Play.Line("video"));
+		GameHost.Wait(2);
+		Assert.Equal("intro (paused)", Play.Line("video"));
+		GameHost.Click("BtnContinueVideo");
+		GameHost.Wait(1.5f);
+		Assert.Equal("", Play.Line("video"));
+		Assert.True(Data.MGS.playMode);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void WideSceneScrollsWithThePlayer()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		ScrollCamera scroll = GameObject.Find("cam0").GetComponent<ScrollCamera>();
+		int before = scroll.scrolled;
+		Assert.NotEqual(0, before);
+		GameHost.Click("TV");
+		GameHost.Wait(0.5f);
+		Assert.True(scroll.scrolled < before);
+	}
+
+	[Fact]
+	public void LoupesMarkTheHotspots()
+	{
+		Play.NewGame();
+		Play.Console("setLoupes()");
+		Inventory inventory = GameObject.Find("PanelInventory").GetComponent<Inventory>();
+		Assert.Equal(3, inventory.loupeCounter);
+		Assert.True(inventory.loupes[0].transform.position.x < 1);
+		Assert.Equal(2, inventory.loupes[0].GetComponent<GUI_Texture_Animation>().statePointer);
+		GameHost.Wait(3.5f);
+		Assert.Equal(1.5f, inventory.loupes[0].transform.position.x);
+	}
+
+	[Fact]
+	public void EscapeOpensAndClosesTheGameMenuAndQuitsInTheMainMenu()
+	{
+		Play.NewGame();
+		GameHost.Key("Escape");
+		Assert.Contains("PanelInGameLoadSave", Play.Line("panels"));
+		Assert.True(Time.timeScale < 0.001f);
+		GameHost.Key("Escape");
+		Assert.DoesNotContain("PanelInGameLoadSave", Play.Line("panels"));
+		Assert.Equal(1, Time.timeScale);
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		Assert.Equal("Room2", Application.loadedLevelName);
+		GameHost.Key("Escape");
+		GameHost.Click("BtnToMainMenu");
+		GameHost.Click("BtnMenuNoSave");
+		GameHost.Wait(2);
+		GameHost.Key("Escape");
+		Assert.True(Engine.quitRequested);
+	}
+
+	[Fact]
+	public void QuitAsksFirstAndAutosaves()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		GameHost.Key("Escape");
+		GameHost.Click("BtnQuitGame");
+		Assert.Contains("QuitRequester", Play.Line("panels"));
+		GameHost.Click("BtnQuitNo");
+		Assert.False(Engine.quitRequested);
+		GameHost.Click("BtnQuitGame");
+		GameHost.Click("BtnQuitYes");
+		Assert.True(Engine.quitRequested);
+		Assert.Equal(Play.Row("key").ToString(), PlayerPrefs.GetString("autoSave").Split('|')[8]);
+	}
+
+	[Fact]
+	public void BackToTheMenuSavingFirst()
+	{
+		Play.NewGame();
+		GameHost.Key("Escape");
+		GameHost.Click("BtnToMainMenu");
+		GameHost.Click("BtnMenuSave");
+		Assert.True(Data.wantsToMenu);
+		Play.SaveToNewSlot();
+		GameHost.Wait(1);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(1, Data.aSaveGames.length);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void DiaryOpensWithTheNewEntryAndEscapeClosesIt()
+	{
+		Play.NewGame();
+		GameHost.Click("Drawer");
+		GameHost.Wait(3);
+		Assert.Equal("Ich habe einen Schlüssel gefunden. 1/1", Play.Line("diary"));
+		Assert.Contains("PanelDiary", Play.Line("panels"));
+		GameHost.Key("Escape");
+		Assert.DoesNotContain("PanelDiary", Play.Line("panels"));
+		Assert.True(Data.MGS.playMode);
+	}
+
+	[Fact]
+	public void SafeMinigameOpensWhenSolvedAndTheTimerRuns()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		GameHost.Click("Safe");
+		GameHost.Wait(3);
+		Assert.Equal("SafeCloseUp", Application.loadedLevelName);
+		Assert.Equal(1, Data.timer.length);
+		GameHost.Click("Dial0");
+		GameHost.Click("Dial1");
+		Assert.Equal("false", Data.aObj[Play.Row("safeOpen"), 3]);
+		GameHost.Click("Dial1");
+		Assert.Equal("true", Data.aObj[Play.Row("safeOpen"), 3]);
+		Assert.Equal("Der Tresor ist offen!", Play.Line("text"));
+		GameHost.Wait(3);
+		Assert.Equal("Room2", Application.loadedLevelName);
+		GameHost.Wait(28);
+		Assert.Equal(0, Data.timer.length);
+		Assert.Equal("", Play.Line("text"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void CinemaUnlocksPlaysAndReturnsToTheCinema()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		GameHost.Click("!" + Play.Row("key"));
+		GameHost.Click("Box");
+		GameHost.Wait(2);
+		GameHost.Key("Escape");
+		GameHost.Click("BtnToMainMenu");
+		GameHost.Click("BtnMenuNoSave");
+		GameHost.Wait(2);
+		GameHost.Click("BtnCinema");
+		Assert.Contains("PanelCinema", Play.Line("panels"));
+		GameHost.Click(Play.Row("cinemaIntro").ToString());
+		GameHost.Wait(1);
+		Assert.Equal("intro", Play.Line("video"));
+		GameHost.Wait(2);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Contains("PanelCinema", Play.Line("panels"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void PortalRunsItsRow()
+	{
+		Play.NewGame();
+		Data.GameProgressArray[2] = true;
+		Data.MGS.GoToMainMenu();
+		GameHost.Wait(2);
+		GameHost.Click(Play.Row("portal").ToString());
+		GameHost.Wait(2);
+		Assert.Equal("Room2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void RatingAsksOnTheDeviceAndAnAnswerEndsTheQuestion()
+	{
+		Play.NewGame(RuntimePlatform.IPhonePlayer);
+		Play.Console("rating()");
+		Assert.Contains("[Bewerten sie uns!]", Play.Output.ToString());
+		Assert.True(GameHost.Answer("REMIND"));
+		Assert.True(Data.askRating);
+		Play.Console("rating()");
+		GameHost.Answer("RATED");
+		Assert.False(Data.askRating);
+		Assert.Equal(0, PlayerPrefs.GetInt("askRating", 1));
+		Play.Console("rating()");
+		Assert.Null(RateUsPopUp.Open);
+	}
+
+	[Fact]
+	public void AndroidRatingUsesTheAndroidPopup()
+	{
+		Play.NewGame(RuntimePlatform.Android);
+		Play.Console("rating()");
+		Assert.IsType<AndroidRateUsPopUp>(RateUsPopUp.Open);
+		GameHost.Answer("DECLINED");
+		Assert.False(Data.askRating);
+	}
+
+	[Fact]
+	public void TouchShowsTheButtonsThenLooks()
+	{
+		Play.NewGame(RuntimePlatform.IPhonePlayer);
+		GameHost.Touch("Drawer");
+		Assert.True(Data.MGS.touchButtonsSet);
+		GameHost.Touch("RightTouchClickButton3");
+		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
+	}
+
+	[Fact]
+	public void UpsightHearsTheAppOpenAndTheScenesRequest()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		Assert.Contains("init token", Upsight.Calls);
+		Assert.Contains("requestAppOpen", Upsight.Calls);
+		Assert.Contains("sendContentRequest hall_promo", Upsight.Calls);
+	}
+}
