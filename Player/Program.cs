@@ -18,8 +18,9 @@ namespace Player
 				if (args[i] == "--platform") platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
 				else if (args[i] == "--data") data = args[i + 1];
 			}
-			string resources = Path.Combine(AppContext.BaseDirectory, "Resources");
-			if (!Directory.Exists(resources)) resources = Path.Combine("001_Assets", "src", "Resources");
+			string resources = Path.Combine("001_Assets", "src", "Resources");
+			for (string dir = AppContext.BaseDirectory; dir != null && !Directory.Exists(resources); dir = Path.GetDirectoryName(dir.TrimEnd('/')))
+				resources = Path.Combine(dir, "001_Assets", "src", "Resources");
 			GameHost.Start(data, platform, resources);
 			GameHost.Wait(1);
 			Console.Write(GameHost.Show());

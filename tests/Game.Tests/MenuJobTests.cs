@@ -119,6 +119,7 @@ public class MenuJobTests
 		Assert.False(GameObject.Find("MusicBarStep2"));
 		Assert.True(GameObject.Find("MusicBarStep1"));
 		Assert.Equal(0, QualitySettings.shadowDistance);
+		Assert.Equal(2f / 15, GameObject.Find("PanelInventory").GetComponent<Interpreter>().music1.volume);
 		GameHost.Click("BtnBack");
 		Assert.Contains("BtnStart", Play.Line("buttons"));
 

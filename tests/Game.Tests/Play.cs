@@ -64,6 +64,15 @@ public static class Play
 		GameHost.Step(2);
 	}
 
+	// A script as a screenplay cell runs it (in the unused script column of the variable "currentScene").
+	public static void Run(string script)
+	{
+		int row = Row("currentScene");
+		Data.aObj[row, 13] = script;
+		GameObject.Find("PanelInventory").GetComponent<Interpreter>().SetAction(row, 13);
+		GameHost.Step(2);
+	}
+
 	// The key from the drawer (the diary opens on it; Escape closes it).
 	public static void TakeKey()
 	{

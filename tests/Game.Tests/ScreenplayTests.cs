@@ -1,0 +1,153 @@
+using Player;
+using UnityEngine;
+using Xunit;
+
+// The screenplay's commands and the rules the jobs rest on, run through the developer console.
+public class ScreenplayTests
+{
+	static string Var(string name) { return Data.aObj[Play.Row(name), 3]; }
+
+	[Fact]
+	public void TextShowsTheTextWithThatId()
+	{
+		Play.NewGame();
+		Play.Run("text(18)");
+		Assert.Equal("Der Professor sieht müde aus.", Play.Line("text"));
+	}
+
+	[Fact]
+	public void AutoSaveLetsTheScriptGoOn()
+	{
+		Play.NewGame();
+		int drawer = Play.Row("drawerOpened");
+		Play.Run("autoSave()#set(" + drawer + ",saved)");
+		Assert.True(GameObject.Find("AutoSavePanel"));
+		GameHost.Wait(1);
+		Assert.Equal("saved", Var("drawerOpened"));
+		Assert.False(GameObject.Find("AutoSavePanel"));
+		Play.Run("deleteAutoSave()");
+		Assert.Equal("", Data.autoSave);
+		Assert.False(PlayerPrefs.HasKey("autoSave"));
+	}
+
+	[Fact]
+	public void SetCountsAndSetFlagChangesTheRules()
+	{
+		Play.NewGame();
+		int v = Play.Row("drawerOpened");
+		Play.Run("set(" + v + ",3)#set(" + v + ",+2)#set(" + v + ",-1)");
+		Assert.Equal("4", Var("drawerOpened"));
+		int box = Play.Row("Box"), key = Play.Row("key");
+		Play.Run("setFlag(" + box + ",Interact,Nothing)#setFlag(" + box + ",Walk,WalkNever)#setFlag(" + box + ",Special,OnMouseCombi)");
+		Assert.Equal(new[] { "3", "3", "1" }, new[] { Data.aObj[box, 8], Data.aObj[box, 9], Data.aObj[box, 10] });
+		Play.Run("setFlag(" + box + ",x," + key + ",locked)");
+		Assert.Equal("locked", Data.aObj[Play.Row("BoxKey"), 3]);
+		Assert.False(Data.MGS.checkForKombination(Play.Row("BoxKey"), box));
+		Play.Run("setFlag(" + box + ",x," + key + ",true)");
+		Assert.True(Data.MGS.checkForKombination(Play.Row("BoxKey"), box));
+	}
+
+	[Fact]
+	public void CombinationRowsFollowTheirObject()
+	{
+		Play.NewGame();
+		int box = Play.Row("Box"), key = Play.Row("key"), note = Play.Row("note");
+		Assert.Equal(Play.Row("BoxKey"), Data.GetObjKombi(box, key, ObjTypes.SceneKombination));
+		Assert.Equal(-1, Data.GetObjKombi(box, note, ObjTypes.SceneKombination));
+		Assert.Equal(Play.Row("KeyNote"), Data.GetObjKombi(key, note, ObjTypes.InvKombination));
+		Assert.Equal(-1, Data.GetObjKombi(note, key, ObjTypes.InvKombination));
+		Assert.Equal(-1, Data.GetObjKombi(box, -1, ObjTypes.SceneKombination));
+	}
+
+	[Fact]
+	public void TimersRunTheirRowAndSurviveASave()
+	{
+		Play.NewGame();
+		Play.Run("startTimer(" + Play.Row("timerSafe") + ",1)");
+		Data.SaveFromSlot(0);
+		Assert.Contains("#" + Play.Row("timerSafe") + "$0.9", (string)Data.aSaveGames[0]);
+		GameHost.Wait(1.5f);
+		Assert.Equal("Die Zeit ist um!", Play.Line("text"));
+		Assert.Equal(0, Data.timer.length);
+		GameHost.Wait(2);
+		Data.MGS.LoadFromSlot(0);
+		Assert.Equal(1, Data.timer.length);
+	}
+
+	[Fact]
+	public void GoToWaitsForTheArrivalAndLookToTurns()
+	{
+		Play.NewGame();
+		int v = Play.Row("drawerOpened"), professor = Play.Row("Professor");
+		Play.Run("goTo(" + professor + ",p2,false,false)#set(" + v + ",arrived)");
+		Assert.Equal("false", Var("drawerOpened"));
+		GameHost.Wait(2);
+		Assert.Equal("arrived", Var("drawerOpened"));
+		Assert.Equal(1004, GameObject.Find(professor.ToString()).transform.position.x, 2);
+		Play.Run("lookTo(player," + professor + ")");
+		Assert.Equal(76, Data.MGS.Player.transform.eulerAngles.y, 0);
+		Play.Run("blockMovement(true)");
+		GameHost.Click("WalkMesh");
+		GameHost.Wait(1);
+		Assert.Equal("-4.0, -2.0", Play.Line("player"));
+	}
+
+	[Fact]
+	public void BlendFadesWithItsTextThenGoesOn()
+	{
+		Play.NewGame();
+		Play.Run("blend(1,Am Abend)");
+		Assert.Equal("Am Abend", Play.Line("blend"));
+		Assert.True(GameObject.Find("SceneFadePlane").GetComponent<SceneFadeScript>().visible);
+		GameHost.Wait(1.5f);
+		Assert.Equal("", Play.Line("blend"));
+		Assert.False(Data.MGS.blockInput);
+	}
+
+	[Fact]
+	public void AnimationsPlayThenFallBackToIdle()
+	{
+		Play.NewGame();
+		Play.Run("playAni(player,talkEnd)");
+		Animation a = Data.MGS.Player.animation;
+		Assert.True(a.IsPlaying("talkEnd"));
+		GameHost.Wait(1.2f);
+		Assert.True(a.IsPlaying("idle"));
+	}
+
+	[Fact]
+	public void CheckDialogOptionsCountsTheOpenOnes()
+	{
+		Play.NewGame();
+		int v = Play.Row("drawerOpened");
+		Play.Run("checkDialogOptions(" + Play.Row("optFather") + "," + v + ")");
+		Assert.Equal("2", Var("drawerOpened"));
+		Play.Run("set(" + Play.Row("optFather") + ",false)#checkDialogOptions(" + Play.Row("optFather") + "," + v + ")");
+		Assert.Equal("1", Var("drawerOpened"));
+	}
+
+	[Fact]
+	public void GameFinishedResetsTheScreenplayAtTheMenu()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		Play.Run("setProgress(3)#gameFinished()");
+		Assert.Equal("1", PlayerPrefs.GetString("progress").Substring(3, 1));
+		Data.MGS.GoToMainMenu();
+		GameHost.Wait(2);
+		Assert.Equal("false", Var("drawerOpened"));
+		Assert.False(Data.wantsToMenu);
+	}
+
+	[Fact]
+	public void CloseupCameraModeUsesWithoutWalking()
+	{
+		Play.NewGame();
+		Play.Run("setCamMove(closeup)");
+		GameHost.Click("Door");
+		GameHost.Step(3);
+		Assert.Equal("-4.0, -2.0", Play.Line("player"));
+		Play.Run("closeupBack()");
+		Assert.Equal(1, Data.camMove);
+	}
+}
