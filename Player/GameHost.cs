@@ -36,6 +36,7 @@ namespace Player
 			Engine.RegisterLevel("Room1", () => BuildRoom(false));
 			Engine.RegisterLevel("Room2", () => BuildRoom(true));
 			Engine.RegisterLevel("SafeCloseUp", BuildCloseUp);
+			Engine.RegisterLevel("StarMapCloseUp", BuildStarMap);
 			Resources.Register("PlayerCharacters/Nina", Prefab(BuildNina));
 			Engine.Build(() =>
 			{
@@ -602,6 +603,7 @@ namespace Player
 			{
 				Hotspot("Door", -6.5f, 1, 2, 5);
 				Hotspot("Drawer", 5.5f, -3, 2, 1.2f);
+				Hotspot("Picture", 6, 3, 2, 1.5f);
 				GameObject professor = Obj("Professor", null, 1003, 0, 2);
 				professor.layer = 15;
 				Clips(professor, "idle", "talk", "talkEnd");
@@ -619,9 +621,23 @@ namespace Player
 				infos.Cam3D.gameObject.AddComponent<ScrollCamera>().unitsPerPixel = 0.002f;
 				Hotspot("Exit", -6.5f, 1, 2, 5);
 				Hotspot("Safe", 6, -2, 2, 2);
-				Hotspot("TV", 5.5f, 3, 2, 1.5f);
+				Hotspot("TV", 5.5f, 3, 2, 1.5f).AddComponent<MMT.MobileMovieTexture>();
 				Hotspot("Box", -3, -3.5f, 2, 1);
 			}
+		}
+
+		static void BuildStarMap()
+		{
+			SceneInfos infos = Obj("SceneInfos", null, 0, 0, 0).AddComponent<SceneInfos>();
+			infos.Cam2D = Camera2D("Cam2D");
+			infos.isCloseUp = true;
+			GameObject closeUp = Obj("CloseUp", null, 0, 0, 0);
+			closeUp.AddComponent<MG_Sirius>();
+			closeUp.AddComponent<MG_Coin>();
+			for (int i = 0; i < 3; i++) Hotspot("Star" + i, -6 + 2.5f * i, 3 - i, 1, 1).AddComponent<MG_Sirius_Button>().index = i;
+			for (int i = 0; i < 2; i++) Hotspot("Coin" + i, 2 + 2 * i, 2, 1, 1).AddComponent<MG_Coin_Button>().index = i;
+			for (int i = 0; i < 2; i++) Hotspot("Slot" + i, 2 + 2 * i, -1, 1, 1).AddComponent<MG_Coin_Button>().index = i;
+			Hotspot("Back2", 0, -4, 3, 1);
 		}
 
 		static void BuildCloseUp()

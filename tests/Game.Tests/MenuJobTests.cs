@@ -25,7 +25,8 @@ public class MenuJobTests
 	{
 		Play.NewGame();
 		Assert.Equal("Room1", Application.loadedLevelName);
-		Assert.Equal("Door (Tür), Drawer (Schublade), Professor (Professor)", Play.Line("hotspots"));
+		Assert.Equal("Door (Tür), Drawer (Schublade), Picture (Sternkarte), Professor (Professor)", Play.Line("hotspots"));
+		Assert.Equal("music", GameObject.Find("PanelInventory").GetComponent<Interpreter>().music1.clip.name);
 		Assert.Equal("-4.0, -2.0", Play.Line("player"));
 		Assert.StartsWith(Play.Row("Room1") + "|", PlayerPrefs.GetString("autoSave"));
 		Assert.False(GameObject.Find("AutoSavePanel"));

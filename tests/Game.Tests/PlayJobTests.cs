@@ -95,13 +95,14 @@ public class PlayJobTests
 		Play.NewGame();
 		GameHost.Click("Professor");
 		GameHost.Wait(4);
-		Assert.Equal("Option27 Wo ist mein Vater? | Option28 Auf Wiedersehen.", Play.Line("dialog"));
-		GameHost.Click("Option27");
+		string father = "Option" + Play.Row("optFather"), bye = "Option" + Play.Row("optBye");
+		Assert.Equal(father + " Wo ist mein Vater? | " + bye + " Auf Wiedersehen.", Play.Line("dialog"));
+		GameHost.Click(father);
 		Assert.Equal("Guten Tag, Professor!", Play.Line("text"));
 		GameHost.Wait(4);
-		Assert.Equal("Option28 Auf Wiedersehen.", Play.Line("dialog"));
+		Assert.Equal(bye + " Auf Wiedersehen.", Play.Line("dialog"));
 		Assert.Equal("true", Data.aObj[Play.Row("note"), 3]);
-		GameHost.Click("Option28");
+		GameHost.Click(bye);
 		GameHost.Wait(2);
 		Assert.False(Data.MGS.inDialogState);
 		Assert.Equal("", Play.Line("dialog"));
@@ -197,7 +198,7 @@ public class PlayJobTests
 		Play.NewGame();
 		Play.Console("setLoupes()");
 		Inventory inventory = GameObject.Find("PanelInventory").GetComponent<Inventory>();
-		Assert.Equal(3, inventory.loupeCounter);
+		Assert.Equal(4, inventory.loupeCounter);
 		Assert.True(inventory.loupes[0].transform.position.x < 1);
 		Assert.Equal(2, inventory.loupes[0].GetComponent<GUI_Texture_Animation>().statePointer);
 		GameHost.Wait(3.5f);
@@ -290,6 +291,27 @@ public class PlayJobTests
 		GameHost.Wait(28);
 		Assert.Equal(0, Data.timer.length);
 		Assert.Equal("", Play.Line("text"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void StarAndCoinMinigamesAreSolvedByJoiningAndPlacing()
+	{
+		Play.NewGame();
+		GameHost.Click("Picture");
+		GameHost.Wait(3);
+		Assert.Equal("StarMapCloseUp", Application.loadedLevelName);
+		foreach (string star in new[] { "Star0", "Star2", "Star0", "Star1" }) GameHost.Click(star);
+		Assert.Equal("false", Data.aObj[Play.Row("siriusDone"), 3]);
+		foreach (string star in new[] { "Star2", "Star0", "Star1", "Star2" }) GameHost.Click(star);
+		Assert.Equal("true", Data.aObj[Play.Row("siriusDone"), 3]);
+		foreach (string coin in new[] { "Coin0", "Slot0", "Coin1", "Slot1" }) GameHost.Click(coin);
+		Assert.Equal("false", Data.aObj[Play.Row("coinsDone"), 3]);
+		foreach (string coin in new[] { "Coin0", "Slot1", "Coin1", "Slot0" }) GameHost.Click(coin);
+		Assert.Equal("true", Data.aObj[Play.Row("coinsDone"), 3]);
+		GameHost.Click("Back2");
+		GameHost.Wait(1);
+		Assert.Equal("Room1", Application.loadedLevelName);
 		Play.NoErrors();
 	}
 

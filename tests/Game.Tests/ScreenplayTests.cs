@@ -150,4 +150,90 @@ public class ScreenplayTests
 		Play.Run("closeupBack()");
 		Assert.Equal(1, Data.camMove);
 	}
+
+	[Fact]
+	public void IfElseEndifTakeOneBranchAndBreakStops()
+	{
+		Play.NewGame();
+		int v = Play.Row("drawerOpened"), s = Play.Row("safeOpen");
+		Play.Run("if(" + v + ")#set(" + s + ",yes)#else#set(" + s + ",no)#endif#set(" + v + ",1)");
+		Assert.Equal("no", Var("safeOpen"));
+		Assert.Equal("1", Var("drawerOpened"));
+		Play.Run("if(" + v + "==1)#set(" + s + ",one)#else#set(" + s + ",other)#endif");
+		Assert.Equal("one", Var("safeOpen"));
+		Play.Run("wait(50)#set(" + s + ",waited)");
+		Assert.Equal("one", Var("safeOpen"));
+		GameHost.Wait(0.7f);
+		Assert.Equal("waited", Var("safeOpen"));
+		Play.Run("break()#set(" + s + ",after)");
+		Assert.Equal("waited", Var("safeOpen"));
+	}
+
+	[Fact]
+	public void InventoryCommandsAddRemoveReplaceAndClear()
+	{
+		Play.NewGame();
+		int key = Play.Row("key"), note = Play.Row("note");
+		Play.Run("addInv(" + key + ",false)#addInv(" + note + ",false)");
+		Assert.Equal("!" + key + " Schlüssel, !" + note + " Zettel", Play.Line("inventory"));
+		Play.Run("subInv(" + key + ")");
+		Assert.Equal("false", Var("key"));
+		Play.Run("switchInv(" + note + ",1)");
+		Assert.Equal("", Play.Line("inventory"));
+		Play.Run("clearInv()#addInv(" + key + ",false)");
+		Assert.Equal("!" + key + " Schlüssel", Play.Line("inventory"));
+	}
+
+	[Fact]
+	public void SpeechPlaysTheVoiceAndAnimatesTheSpeaker()
+	{
+		Play.NewGame();
+		Play.Run("text(15)");
+		Interpreter interpreter = GameObject.Find("PanelInventory").GetComponent<Interpreter>();
+		Assert.True(interpreter.aSource.isPlaying);
+		Assert.True(Data.MGS.Player.animation.IsPlaying("talk"));
+		Assert.Equal("Nina", Play.Line("speaker"));
+		GameHost.Wait(1.2f);
+		Assert.False(Data.MGS.Player.animation.IsPlaying("talk"));
+		Assert.Equal("", Play.Line("text"));
+	}
+
+	[Fact]
+	public void DiaryCommandsFillOrderAndClearThePages()
+	{
+		Play.NewGame();
+		MenuDiaryPanel diary = GameObject.Find("PanelDiary").GetComponent<MenuDiaryPanel>();
+		Play.Run("addDiary(30)#addDiary(43,0,false)#insertInDiary(48,0,0,false)#initHelpPages(12,13)");
+		Assert.Equal("48,30,43/12,13", diary.Save());
+		Play.Run("clearDiary(pointer,30)#clearGameHelp()");
+		Assert.Equal("48,43/", diary.Save());
+		Play.Run("openDiary(0,false)");
+		Assert.Equal("Zettel 2/2", Play.Line("diary"));
+		GameHost.Key("Escape");
+		Play.Run("clearDiary()");
+		Assert.Equal("/", diary.Save());
+	}
+
+	[Fact]
+	public void ObjectVideosPlayAndRewind()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		MMT.MobileMovieTexture tv = GameHost.Find("TV").GetComponent<MMT.MobileMovieTexture>();
+		Assert.True(tv.isPlaying);
+		Play.Run("stopTextureVideo(" + Play.Row("TV") + ")");
+		Assert.InRange(tv.playPosition, 2, 2.2);
+	}
+
+	[Fact]
+	public void SetPlayerReplacesThePlayersModel()
+	{
+		Play.NewGame();
+		GameObject before = Data.MGS.Player;
+		Play.Run("setPlayer(0)");
+		Assert.NotSame(before, Data.MGS.Player);
+		Assert.Equal("Nina", Data.MGS.Player.name);
+		Assert.False(before);
+	}
 }
