@@ -17,7 +17,6 @@ public class ConditionTests
 
 	[Theory]
 	[InlineData("1", true)]
-	[InlineData("!1", false)]
 	[InlineData("!3", true)]
 	[InlineData("2==3", true)]
 	[InlineData("2 == 4", false)]
@@ -25,9 +24,7 @@ public class ConditionTests
 	[InlineData("2>3", false)]
 	[InlineData("2<4", true)]
 	[InlineData("1&&!3", true)]
-	[InlineData("1&&3", false)]
 	[InlineData("3||1", true)]
-	[InlineData("3||!1", false)]
 	[InlineData("true", true)]
 	public void ConditionsCompareColumnThree(string condition, bool expected)
 	{

@@ -9,10 +9,16 @@ public static class Play
 {
 	public static string Resources = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../001_Assets/src/Resources"));
 	public static StringWriter Output;
+	static readonly string Folders = Path.Combine(Path.GetTempPath(), "tunguska-tests");
+
+	static Play()
+	{
+		if (Directory.Exists(Folders)) Directory.Delete(Folders, true);
+	}
 
 	public static string NewDataFolder()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "tunguska-tests", Guid.NewGuid().ToString("N"));
+		string dir = Path.Combine(Folders, Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		return dir;
 	}
