@@ -602,7 +602,8 @@ namespace Player
 			if (!hall)
 			{
 				Hotspot("Door", -6.5f, 1, 2, 5);
-				Hotspot("Drawer", 5.5f, -3, 2, 1.2f);
+				TexturePageAnimation drawer = Hotspot("Drawer", 5.5f, -3, 2, 1.2f).AddComponent<TexturePageAnimation>();
+				drawer.frameCount = 4; drawer.framesInX = 4; drawer.framesInY = 1; drawer.startAnimation = false; drawer.loop = false;
 				Hotspot("Picture", 6, 3, 2, 1.5f);
 				GameObject professor = Obj("Professor", null, 1003, 0, 2);
 				professor.layer = 15;

@@ -49,6 +49,7 @@ public class DownloadJobTests
 			GameHost.Click("BtnStart");
 			GameHost.Wait(2);
 			GameHost.Click("Drawer");
+			GameHost.Wait(0.5f);
 			Assert.Equal("schluessel", GameObject.Find("PanelInventory").GetComponent<Interpreter>().aSource.clip.name);
 			Play.NoErrors();
 		}

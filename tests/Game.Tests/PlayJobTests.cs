@@ -258,6 +258,22 @@ public class PlayJobTests
 	}
 
 	[Fact]
+	public void PausingTheAppAutosavesOrPausesTheVideo()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		PlayerPrefs.DeleteKey("autoSave");
+		Engine.ApplicationPause(true);
+		Assert.Equal(Play.Row("key").ToString(), PlayerPrefs.GetString("autoSave").Split('|')[8]);
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		GameHost.Click("TV");
+		GameHost.Wait(1.5f);
+		Engine.ApplicationPause(true);
+		Assert.Equal("intro (paused)", Play.Line("video"));
+	}
+
+	[Fact]
 	public void DiaryOpensWithTheNewEntryAndEscapeClosesIt()
 	{
 		Play.NewGame();

@@ -236,4 +236,19 @@ public class ScreenplayTests
 		Assert.Equal("Nina", Data.MGS.Player.name);
 		Assert.False(before);
 	}
+
+	[Fact]
+	public void TextureAnimationsPlayToTheirEndAndJumpToAFrame()
+	{
+		Play.NewGame();
+		int drawer = Play.Row("Drawer"), v = Play.Row("drawerOpened");
+		TexturePageAnimation pages = GameHost.Find("Drawer").GetComponent<TexturePageAnimation>();
+		Play.Run("setTexturePageFrame(" + drawer + ",last)");
+		Assert.Equal(0.75f, GameHost.Find("Drawer").renderer.material.mainTextureOffset.x, 3);
+		Play.Run("playTextureAni(" + drawer + ",false)#set(" + v + ",opened)");
+		Assert.Equal("false", Var("drawerOpened"));
+		GameHost.Wait(0.5f);
+		Assert.Equal("opened", Var("drawerOpened"));
+		Assert.Equal(0, pages.activeFrame);
+	}
 }
