@@ -48,7 +48,7 @@ namespace Player
 						default: Console.WriteLine("commands: click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, quit"); break;
 					}
 				}
-				catch (ArgumentException e) { Console.WriteLine(e.Message); }
+				catch (Exception e) { Console.WriteLine(e.Message); }
 			}
 			PlayerPrefs.Save();
 			return 0;

@@ -253,7 +253,6 @@ namespace UnityEngine
 
 		static void Mouse()
 		{
-			if (Input.touchDriven) return;
 			GameObject hit = Pick(Input.mousePosition);
 			if (hit != mouseOver)
 			{
@@ -428,8 +427,6 @@ namespace UnityEngine
 		static HashSet<string> keysHeld = new HashSet<string>(), keysDown = new HashSet<string>(), keysUp = new HashSet<string>();
 		static List<Touch> touchList = new List<Touch>();
 		public static bool simulateMouseWithTouches = true;
-		// The mouse state comes from a touch: Unity 4 sends no OnMouse messages for touches.
-		internal static bool touchDriven;
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButton(int b) { return held[b]; }
@@ -448,9 +445,8 @@ namespace UnityEngine
 		public static Touch GetTouch(int i) { return touchList[i]; }
 
 		// Host side: what the person does before the next frame.
-		public static void SetMousePosition(Vector3 p) { mouse = p; touchDriven = false; }
-		public static void PressMouseButton(int b) { touchDriven = false; Press(b); }
-		static void Press(int b) { if (!held[b]) { held[b] = true; down[b] = true; } }
+		public static void SetMousePosition(Vector3 p) { mouse = p; }
+		public static void PressMouseButton(int b) { if (!held[b]) { held[b] = true; down[b] = true; } }
 		public static void ReleaseMouseButton(int b) { if (held[b]) { held[b] = false; up[b] = true; } }
 		public static void PressKey(string name) { string k = Key(name); if (keysHeld.Add(k)) keysDown.Add(k); }
 		public static void ReleaseKey(string name) { string k = Key(name); if (keysHeld.Remove(k)) keysUp.Add(k); }
@@ -462,8 +458,7 @@ namespace UnityEngine
 			touchList.Clear(); touchList.Add(t);
 			if (!simulateMouseWithTouches) return;
 			mouse = position;
-			touchDriven = true;
-			if (phase == TouchPhase.Began) Press(0);
+			if (phase == TouchPhase.Began) PressMouseButton(0);
 			if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled) ReleaseMouseButton(0);
 		}
 		internal static void EndFrame()
