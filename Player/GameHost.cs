@@ -571,7 +571,7 @@ namespace Player
 			return -1;
 		}
 
-		static Camera Camera3D(GameObject infos)
+		static Camera Camera3D()
 		{
 			Camera cam = Obj("cam0", null, 1000, 8, -8).AddComponent<Camera>();
 			cam.orthographic = false;
@@ -590,7 +590,7 @@ namespace Player
 		{
 			SceneInfos infos = Obj("SceneInfos", null, 0, 0, 0).AddComponent<SceneInfos>();
 			infos.Cam2D = Camera2D("Cam2D");
-			infos.Cam3D = Camera3D(infos.gameObject);
+			infos.Cam3D = Camera3D();
 			GameObject floor = Obj("WalkMesh", null, 1000, 0, 0);
 			floor.layer = 8;
 			floor.AddComponent<BoxCollider>().size = new Vector3(hall ? 30 : 16, 0.02f, 10);

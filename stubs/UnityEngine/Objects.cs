@@ -37,9 +37,13 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Clone(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Engine.Clone(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-			if (t != null) { t.position = position; t.rotation = rotation.Safe; }
+			Object copy = null;
+			Engine.Build(() =>
+			{
+				copy = Engine.Clone(original);
+				Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
+				if (t != null) { t.position = position; t.rotation = rotation.Safe; }
+			});
 			return copy;
 		}
 		// Object copies made by Instantiate: a shallow copy, fixed up by Engine.Clone.

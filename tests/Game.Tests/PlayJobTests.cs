@@ -397,7 +397,10 @@ public class PlayJobTests
 	[Fact]
 	public void TouchShowsTheButtonsThenLooks()
 	{
-		Play.NewGame(RuntimePlatform.IPhonePlayer);
+		Play.Start(null, RuntimePlatform.IPhonePlayer, false);
+		GameHost.Touch("BtnNoLanguageOk");
+		GameHost.Touch("BtnStart");
+		GameHost.Wait(2);
 		GameHost.Touch("Drawer");
 		Assert.True(Data.MGS.touchButtonsSet);
 		GameHost.Touch("RightTouchClickButton3");
