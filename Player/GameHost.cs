@@ -191,8 +191,11 @@ namespace Player
 			mgs.bgMiddleGuiTex = Gui("TooltipMiddle", gui, 0.5f, -30, 14, 20, 30);
 			mgs.bgRightGuiTex = Gui("TooltipRight", gui, 0.5f, -30, 14, 20, 30);
 			string[] touch = { "LeftTouchClickButton", "RightTouchClickButton", "LeftTouchClickButton2", "RightTouchClickButton2", "LeftTouchClickButton3", "RightTouchClickButton3" };
-			GameObject[] t = touch.Select(n => Gui(n, gui, -10, -10, 30, 80, 80)).ToArray();
+			// the small buttons are placed by MainGameScript beside the object; the side ones and those on the tooltip bar stand still
+			float[] x = { -10, -10, 0.05f, 0.95f, 0.12f, 0.88f }, y = { -10, -10, 0.5f, 0.5f, 0.97f, 0.97f };
+			GameObject[] t = touch.Select((n, i) => Gui(n, gui, x[i], y[i], 30, 80, 80)).ToArray();
 			foreach (GameObject b in t) b.AddComponent<GUI_Button_Feedback>().normalTexture = blank;
+			for (int i = 2; i < 6; i++) t[i].SetActive(false);
 			mgs.LeftTouchClickButton = t[0]; mgs.RightTouchClickButton = t[1]; mgs.LeftTouchClickButton2 = t[2];
 			mgs.RightTouchClickButton2 = t[3]; mgs.LeftTouchClickButton3 = t[4]; mgs.RightTouchClickButton3 = t[5];
 			mgs.mainTextPanel = Gui("MainTextPanel", gui, 0, -1, 3, 2048, 120);
@@ -667,7 +670,8 @@ namespace Player
 		// An object by its name, or by its screenplay name once Loading has renamed it to its row.
 		public static GameObject Find(string name)
 		{
-			GameObject go = GameObject.Find(name);
+			GameObject[] named = Engine.Objects().Where(o => o.name == name && o.activeInHierarchy).ToArray();
+			GameObject go = named.FirstOrDefault(o => ScreenPoint(o) != null) ?? named.FirstOrDefault();
 			if (go == null && Data.aObj != null)
 				for (int i = 0; i < Data.aObj.GetLength(0) && go == null; i++)
 					if (Data.aObj[i, 1] == name) go = GameObject.Find(i.ToString());
@@ -682,7 +686,8 @@ namespace Player
 			{
 				Rect r = gui.GetScreenRect();
 				Vector3 p = new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
-				return gui.HitTest(p) || go.GetComponent<GUIText>() != null ? p : (Vector3?)null;
+				bool onScreen = p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height;
+				return onScreen && (gui.HitTest(p) || go.GetComponent<GUIText>() != null) ? p : (Vector3?)null;
 			}
 			Collider c = go.collider;
 			if (c == null) return null;

@@ -74,6 +74,9 @@ public class MenuJobTests
 		Assert.Equal("false", Data.aObj[Play.Row("drawerOpened"), 3]);
 		GameHost.Click("BtnLoad");
 		Assert.Contains("Flur", Play.Line("slots"));
+		GameHost.Click("BtnSlotsUp");
+		Assert.Equal(1, GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().scrollIndex);
+		GameHost.Click("BtnSlotsDown");
 		GameHost.Click("BtnSlotLoad");
 		GameHost.Wait(2);
 		Assert.Equal("Room2", Application.loadedLevelName);
