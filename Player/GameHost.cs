@@ -477,6 +477,9 @@ namespace Player
 			menu.buttons = buttons; menu.backButton = back.gameObject; menu.cinemaPanel = cinemaPanel; menu.cinemaButton = cinema.gameObject;
 			portal.gameObject.SetActive(Data.GameProgressArray.Length > 2 && Data.GameProgressArray[2]);
 			Obj("MenuUpsight", null, 0, 0, 0).AddComponent<RequestUpsightContent>().requestLocationName = "menu";
+			BlackSidePlanes bars = Obj("BlackSidePlanes", null, 0, 0, 0).AddComponent<BlackSidePlanes>();
+			bars.left = Obj("PlaneLeft", null, -8, 0, 1);
+			bars.right = Obj("PlaneRight", null, 8, 0, 1);
 		}
 
 		static GameObject ErrorRequester(string name, GameObject plane)
