@@ -137,7 +137,7 @@ public static class Data
 	/// Spielstand: Szene|Ort|Bild|Datum|Spieler|Wechselbutton|Tagebuch|Figuren|Inventar|Besitzer|Objektzustände
 	/// (so wie MainGameScript.LoadFromSlot / LoadAutoSave und SaveSlotFunctions.Init ihn lesen).
 	/// </summary>
-	public static string SaveString(bool slot)
+	private static string SaveString(bool slot)
 	{
 		CultureInfo c = CultureInfo.InvariantCulture;
 		if (MGS.Player && !MGS.sceneIsCloseUp) MGS.SavePlayerInfos();

@@ -47,7 +47,7 @@ public class LocalizationManager : MonoBehaviour
 		else if (content == "graphic") graphicLanguage = language;
 	}
 
-	public virtual LocaManagerEdit.Language GetContentLanguage(string content)
+	private LocaManagerEdit.Language GetContentLanguage(string content)
 	{
 		if (content == "speech") return speechLanguage;
 		if (content == "text") return textLanguage;

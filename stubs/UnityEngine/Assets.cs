@@ -174,7 +174,6 @@ namespace UnityEngine
 		}
 		public Object Load(string name, Type type) { Object o; return assets.TryGetValue(name, out o) && type.IsInstanceOfType(o) ? o : null; }
 		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { asset = Load(name, type), isDone = true }; }
-		public bool Contains(string name) { return assets.ContainsKey(name); }
 		public void Unload(bool unloadAllLoadedObjects) { assets.Clear(); }
 	}
 
@@ -190,10 +189,7 @@ namespace UnityEngine
 		public Vector3 destination { get { return m_destination; } set { SetDestination(value); } }
 		public bool SetDestination(Vector3 target) { m_destination = target; moving = true; return true; }
 		public bool hasPath { get { return moving; } }
-		public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, m_destination) : 0; } }
 		public void Stop() { moving = false; }
-		public void Resume() { moving = true; }
-		public void Warp(Vector3 position) { transform.position = position; moving = false; }
 		// Straight towards the destination at its speed.
 		internal override void Tick(float dt)
 		{

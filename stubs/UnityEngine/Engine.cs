@@ -119,7 +119,7 @@ namespace UnityEngine
 		}
 
 		// Sends a message to one behaviour; an IEnumerator result runs as a coroutine.
-		public static bool Send(MonoBehaviour b, string name, params object[] args)
+		static bool Send(MonoBehaviour b, string name, params object[] args)
 		{
 			MethodInfo m = Message(b.GetType(), name, args.Select(a => a.GetType()).ToArray());
 			if (m == null) return false;
@@ -132,7 +132,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void SendToObject(GameObject go, string name)
+		static void SendToObject(GameObject go, string name)
 		{
 			foreach (Component c in go.components.ToArray())
 			{
@@ -141,7 +141,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void SendToAll(string name, params object[] args)
+		internal static void SendToAll(string name, params object[] args)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.destroyed && b.gameObject.activeInHierarchy) Send(b, name, args);
@@ -169,8 +169,6 @@ namespace UnityEngine
 			if (!c.done) coroutines.Add(c);
 			return c;
 		}
-
-		internal static void StopCoroutines(MonoBehaviour owner) { foreach (Coroutine c in coroutines) if (c.owner == owner) c.done = true; }
 
 		static void Advance(Coroutine c)
 		{
@@ -395,8 +393,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log.WriteLine(message); }
-		public static void LogWarning(object message) { Engine.Log.WriteLine(message); }
-		public static void LogError(object message) { Engine.Log.WriteLine(message); }
 	}
 
 	public static class Application
@@ -435,14 +431,11 @@ namespace UnityEngine
 		static string Key(string name) { return name.ToLowerInvariant() == "space" ? "space" : name.ToLowerInvariant(); }
 		static string Key(KeyCode k) { return Key(k.ToString()); }
 		public static bool GetKey(KeyCode k) { return keysHeld.Contains(Key(k)); }
-		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(Key(k)); }
 		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(Key(k)); }
 		public static bool GetKey(string name) { return keysHeld.Contains(Key(name)); }
-		public static bool GetKeyDown(string name) { return keysDown.Contains(Key(name)); }
 		public static bool GetKeyUp(string name) { return keysUp.Contains(Key(name)); }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
 
 		// Host side: what the person does before the next frame.
 		public static void SetMousePosition(Vector3 p) { mouse = p; }

@@ -88,7 +88,6 @@ namespace UnityEngine
 			if (this.clip == null) this.clip = clip;
 		}
 		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
-		public int GetClipCount() { return states.Count; }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
 		{

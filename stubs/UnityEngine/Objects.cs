@@ -176,7 +176,6 @@ namespace UnityEngine
 			if (r is IEnumerator) return Engine.StartCoroutine(this, (IEnumerator)r);
 			return Engine.StartCoroutine(this, Engine.Empty());
 		}
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public static void print(object message) { Debug.Log(message); }
 		internal override void OnCloned() { awoken = false; started = false; }
 	}
@@ -239,14 +238,11 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(s.x != 0 ? l.x / s.x : 0, s.y != 0 ? l.y / s.y : 0, s.z != 0 ? l.z / s.z : 0);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulerAngles) { m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles); }
-		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
 		internal override void OnCloned() { children = new List<Transform>(); m_parent = null; }
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		{
 			get { return Engine.Objects().Where(o => o.activeInHierarchy).Select(o => o.camera).Where(c => c != null && c.enabled).ToArray(); }
 		}
-		public static Camera main { get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera"); } }
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		public float aspect { get { Rect r = pixelRect; return r.height > 0 ? r.width / r.height : 1; } }
 		float HalfHeight(float depthZ) { return orthographic ? orthographicSize : depthZ * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
@@ -54,7 +53,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		// A placeholder image: its size comes from the PNG header, every pixel is opaque white.
 		internal static Texture2D FromBytes(string name, byte[] data)
@@ -67,18 +65,7 @@ namespace UnityEngine
 			}
 			return new Texture2D(Math.Max(w, 1), Math.Max(h, 1)) { name = name };
 		}
-		public Color GetPixel(int x, int y)
-		{
-			if (pixels == null) return Color.white;
-			x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1);
-			return pixels[y * width + x];
-		}
-		public void SetPixel(int x, int y, Color c)
-		{
-			if (pixels == null) { pixels = new Color[width * height]; for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white; }
-			pixels[y * width + x] = c;
-		}
-		public void Apply() { }
+		public Color GetPixel(int x, int y) { return Color.white; }
 	}
 
 	public class Material : Object
@@ -87,7 +74,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
 		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { return mainTextureOffset; }
 	}
 
 	public class Font : Object { public Material material = new Material(); }
@@ -102,7 +88,7 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class Light : Behaviour { public float intensity = 1; }
+	public class Light : Behaviour { }
 
 	public class GUIElement : Behaviour
 	{

@@ -20,7 +20,6 @@ namespace UnityScript.Lang
 		public int Push(object value) { InnerList.Add(value); return InnerList.Count; }
 		public void Add(object value) { InnerList.Add(value); }
 		public object Shift() { object o = InnerList[0]; InnerList.RemoveAt(0); return o; }
-		public object Pop() { object o = InnerList[InnerList.Count - 1]; InnerList.RemoveAt(InnerList.Count - 1); return o; }
 		public string join(string separator)
 		{
 			StringBuilder b = new StringBuilder();

@@ -27,7 +27,7 @@ public class MenuDiaryPanel : MonoBehaviour
 		return sections[index];
 	}
 
-	public virtual List<int> Pages()
+	private List<int> Pages()
 	{
 		List<int> pages = new List<int>();
 		foreach (List<int> s in sections) pages.AddRange(s);
