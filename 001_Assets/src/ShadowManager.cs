@@ -8,5 +8,6 @@ public class ShadowManager
 	public virtual void Check()
 	{
 		QualitySettings.shadowDistance = Data.shadow ? Data.MGS.shadowDistance : 0;
+		QualitySettings.antiAliasing = Data.antialiasing ? 4 : 0;
 	}
 }

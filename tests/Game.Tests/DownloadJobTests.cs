@@ -68,6 +68,7 @@ public class DownloadJobTests
 		GameHost.Click("BtnDownloadYes");
 		Assert.True(File.Exists(Path.Combine(data, "Documents/loca_ru.unity3d")));
 		Assert.Equal("Russian", LocalizationManager.locaManager.speechLanguage.ToString());
+		Assert.DoesNotContain("DownloadRequester", Play.Line("panels"));
 	}
 
 	[Fact]
@@ -104,7 +105,7 @@ public class DownloadJobTests
 			drawer[11] = "44";
 			drawer[3] = "false";
 			lines[Play.RowIn(lines, "Drawer") + 1] = string.Join("\t", drawer);
-			server.Files["screenplayUpdate.txt"] = Encoding.Unicode.GetBytes(string.Join("\n", lines));
+			server.Files["screenplayUpdate.txt"] = Encoding.Unicode.GetBytes("\uFEFF" + string.Join("\n", lines));
 			GameHost.Server = server.Address;
 			string data = Play.Start();
 			GameHost.Click("BtnUpdateScreenplay");
@@ -112,7 +113,9 @@ public class DownloadJobTests
 			Assert.Equal("44", Data.aObj[Play.Row("Drawer"), 11]);
 			Assert.Equal("true", Data.aObj[Play.Row("Drawer"), 3]);
 			Assert.Equal("false", Data.aObjBackUp[Play.Row("Drawer"), 3]);
-			Assert.StartsWith("0,1,2", File.ReadAllText(Path.Combine(data, "Documents/screenplayUpdate.txt"), Encoding.Unicode));
+			Play.Start(data);
+			Assert.Equal("MainMenu", Application.loadedLevelName);
+			Assert.Equal("44", Data.aObj[Play.Row("Drawer"), 11]);
 			Play.NoErrors();
 		}
 	}

@@ -117,9 +117,13 @@ public class MenuJobTests
 	{
 		string data = Play.Start();
 		GameHost.Click("BtnOptions");
+		Assert.True(GameObject.Find("CheckSubtitles").GetComponent<GUI_CheckBoxButton>().isChecked);
 		GameHost.Click("MusicBarMinus");
 		GameHost.Click("SoundBarPlus");
 		GameHost.Click("CheckShadow");
+		GameHost.Click("CheckAntialiasing");
+		GameHost.Click("CheckSubtitles");
+		Assert.Equal(4, QualitySettings.antiAliasing);
 		Assert.False(GameObject.Find("MusicBarStep2"));
 		Assert.True(GameObject.Find("MusicBarStep1"));
 		Assert.Equal(0, QualitySettings.shadowDistance);
@@ -131,6 +135,7 @@ public class MenuJobTests
 		Assert.Equal(2, Data.musicStrength);
 		Assert.Equal(4, Data.soundStrength);
 		Assert.False(Data.shadow);
+		Assert.False(Data.subtitles);
 		Assert.DoesNotContain("NoLanguageInformation", Play.Line("panels"));
 		Play.NoErrors();
 	}
@@ -176,6 +181,10 @@ public class MenuJobTests
 		GameHost.Click("BtnCredits");
 		Assert.Contains("PanelCredits", Play.Line("panels"));
 		GameHost.Click("BtnBack");
+		Assert.DoesNotContain("PanelCredits", Play.Line("panels"));
+		Assert.Contains("BtnStart", Play.Line("buttons"));
+		GameHost.Click("BtnCredits");
+		GameHost.Wait(6);
 		Assert.DoesNotContain("PanelCredits", Play.Line("panels"));
 		Assert.Contains("BtnStart", Play.Line("buttons"));
 		Play.NoErrors();

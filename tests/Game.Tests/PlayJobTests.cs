@@ -175,6 +175,10 @@ public class PlayJobTests
 		GameHost.Wait(1.5f);
 		Assert.Equal("", Play.Line("video"));
 		Assert.True(Data.MGS.playMode);
+		GameHost.Click("TV");
+		GameHost.Wait(1);
+		Assert.Equal("intro", Play.Line("video"));
+		Assert.Equal("Es war einmal...", Play.Line("subtitle"));
 		Play.NoErrors();
 	}
 
@@ -215,6 +219,8 @@ public class PlayJobTests
 		GameHost.Key("Escape");
 		Assert.DoesNotContain("PanelInGameLoadSave", Play.Line("panels"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.True(GameObject.Find("BtnMenu"));
+		Assert.DoesNotContain("PauseButton", Play.Line("buttons"));
 		GameHost.Click("Door");
 		GameHost.Wait(3);
 		Assert.Equal("Room2", Application.loadedLevelName);
@@ -405,6 +411,11 @@ public class PlayJobTests
 		Assert.True(Data.MGS.touchButtonsSet);
 		GameHost.Touch("RightTouchClickButton3");
 		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
+		GameHost.Wait(2);
+		Play.Console("addInv(" + Play.Row("key") + ",false)");
+		GameHost.Touch("!" + Play.Row("key"));
+		Assert.Equal(-1, Data.curIndexOnMouse);
+		Assert.Equal("Ein kleiner Messingschlüssel.", Play.Line("text"));
 	}
 
 	[Fact]

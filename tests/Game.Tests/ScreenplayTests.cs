@@ -16,6 +16,20 @@ public class ScreenplayTests
 	}
 
 	[Fact]
+	public void RestartReadsTheScreenplayAgainWithAnEmptyInventory()
+	{
+		Play.NewGame();
+		Play.TakeKey();
+		Play.Run("restart(" + Play.Row("Room1") + ")");
+		GameHost.Wait(2);
+		Assert.Equal("Room1", Application.loadedLevelName);
+		Assert.Equal("false", Var("drawerOpened"));
+		Assert.Equal("", Play.Line("inventory"));
+		Assert.False(Data.MGS.blockInput);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void AutoSaveLetsTheScriptGoOn()
 	{
 		Play.NewGame();
@@ -35,8 +49,9 @@ public class ScreenplayTests
 	{
 		Play.NewGame();
 		int v = Play.Row("drawerOpened");
-		Play.Run("set(" + v + ",3)#set(" + v + ",+2)#set(" + v + ",-1)");
+		Play.Run("set(" + v + ",3)#set(" + v + ",+2)#set(" + v + ",-1)#set(" + v + ",5,7)#set(" + v + ",+10,7)#set(" + v + ",-1,7)");
 		Assert.Equal("4", Var("drawerOpened"));
+		Assert.Equal("14", Data.aObj[v, 7]);
 		int box = Play.Row("Box"), key = Play.Row("key");
 		Play.Run("setFlag(" + box + ",Interact,Nothing)#setFlag(" + box + ",Walk,WalkNever)#setFlag(" + box + ",Special,OnMouseCombi)");
 		Assert.Equal(new[] { "3", "3", "1" }, new[] { Data.aObj[box, 8], Data.aObj[box, 9], Data.aObj[box, 10] });

@@ -51,6 +51,7 @@ public class MenuOptionsPanel : MonoBehaviour {
 	    	shadow.GetComponent<GUI_CheckBoxButton>().Set(Data.shadow);
 	    	activateSleep.GetComponent<GUI_CheckBoxButton>().Set(Data.activateSleep);
 	    	antialiasing.GetComponent<GUI_CheckBoxButton>().Set(Data.antialiasing);
+	    	subtitles.GetComponent<GUI_CheckBoxButton>().Set(Data.subtitles);
 	    	
 	    	speechButton.GetComponent<GUI_LocaTestButton>().UpdateVisualization();
 			textButton.GetComponent<GUI_LocaTestButton>().UpdateVisualization();

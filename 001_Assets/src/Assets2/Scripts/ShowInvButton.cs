@@ -73,7 +73,7 @@ public class ShowInvButton_Functions : MonoBehaviour {
 	}
 	
 	public void OnMouseDown(){
-		if(this.name.Substring(0,1) == "!") mainGameScript.startInvMouseAction(int.Parse(sName));
+		if(this.name.Substring(0,1) == "!" && !mainGameScript.TabletTouchControl) mainGameScript.startInvMouseAction(int.Parse(sName));
 	}
 	
 	public void OnMouseExit(){

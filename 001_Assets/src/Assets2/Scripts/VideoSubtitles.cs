@@ -114,8 +114,12 @@ public class VideoSubtitles : MonoBehaviour {
                 textShadowRightU.guiText.text = string.Empty;
             }
 			}
-            else if(textSubtitle.guiText.text != string.Empty|| nameSubtitle.guiText.text != string.Empty){
+            else {
+                loaded = updated = showText = false;
+                step = 0; videoRunTime = 0; time = -1;
+                if(textSubtitle.guiText.text != string.Empty|| nameSubtitle.guiText.text != string.Empty){
             resetText();
+			}
 			}
 	}
 

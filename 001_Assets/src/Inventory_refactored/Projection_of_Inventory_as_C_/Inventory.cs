@@ -753,6 +753,7 @@ public class Inventory : MonoBehaviour
 	public virtual void DeleteInv()
 	{
 		aInv = new Array();
+		aInvOwner = new Array();
 	}
 
 	public virtual int getCurrentInvLength()

@@ -24,6 +24,6 @@ public class GUI_CheckBoxButton : MonoBehaviour
 		else if (optionIndex == 1) Set(Data.activateSleep = !Data.activateSleep);
 		else if (optionIndex == 2) Set(Data.antialiasing = !Data.antialiasing);
 		else if (optionIndex == 3) Set(Data.subtitles = !Data.subtitles);
-		if (optionIndex == 0) Data.shadowManager.Check();
+		if (optionIndex == 0 || optionIndex == 2) Data.shadowManager.Check();
 	}
 }

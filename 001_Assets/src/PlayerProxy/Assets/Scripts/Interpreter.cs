@@ -2167,14 +2167,14 @@ public partial class Interpreter : MonoBehaviour
 				statement = statement.Substring(1, statement.Length -1);
 				y = UnityBuiltins.parseInt(Data.aObj[x,z]) + UnityBuiltins.parseInt(statement);
 				
-				Data.aObj[x,3] = y.ToString();
+				Data.aObj[x,z] = y.ToString();
 			}
 			else if( Equals(statement.Substring(0, 1), "-") )
 			{//Levelcounter -1
 				statement = statement.Substring(1, statement.Length -1);
 				y = UnityBuiltins.parseInt(Data.aObj[x,z]) - UnityBuiltins.parseInt(statement);
 				
-				Data.aObj[x,3] = y.ToString();
+				Data.aObj[x,z] = y.ToString();
 			}
 			else Data.aObj[x,z] = statement;
 		}

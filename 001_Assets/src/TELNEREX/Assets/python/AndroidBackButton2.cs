@@ -22,7 +22,7 @@ public class AndroidBackButton2 : MonoBehaviour
 				((MenuDiaryPanel)GameObject.Find ("PanelDiary").GetComponent (typeof(MenuDiaryPanel))).Hide ();
 				((MenuOptionsPanel)GameObject.Find ("PanelOptions").GetComponent (typeof(MenuOptionsPanel))).Hide ();
 				((MenuOptionsPanel)GameObject.Find ("PanelOptionsGUI").GetComponent (typeof(MenuOptionsPanel))).Hide ();
-				Data.MGS.blockInput = false;
+				Data.MGS.BlockPlayerInput (false);
 				
 				Data.wantsToMenu = false;
 				Data.MGS.playMode = true;

@@ -38,7 +38,7 @@ public class DownloadSP : MonoBehaviour
 		if (!Directory.Exists (directory + "/Documents"))
 			Directory.CreateDirectory (directory + "/Documents");
 			
-		File.WriteAllText (directory + "/Documents/" + fileName + ".txt", strTestText, e);
+		File.WriteAllText (directory + "/Documents/" + fileName + ".txt", strTestText);
 		
 		if (updateScreenplay)
 			UpdateScreenplay ();

@@ -23,7 +23,9 @@ public class CreditsPanel : MonoBehaviour
 	{
 		if (checkEnd && !plane.animation.isPlaying)
 		{
+			backButton.GetComponent<GUI_M_BackButton>().over = true;
 			backButton.GetComponent<GUI_M_BackButton>().OnMouseUp();
+			backButton.GetComponent<GUI_M_BackButton>().over = false;
 		}
 	}
 

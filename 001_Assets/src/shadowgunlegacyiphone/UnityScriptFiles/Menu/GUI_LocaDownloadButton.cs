@@ -105,6 +105,7 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 		else if (LocalizationManager.locaManager.GetViaBundleOfLanguage(language) && File.Exists(path + "/Documents/loca_" + LocalizationManager.locaManager.GetPathOfLanguage(language) + ".unity3d"))
 		{
 			skip = true;
+			requester.SetActive(false);
 			DownloadComplete();
 		}
 		else
