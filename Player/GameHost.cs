@@ -229,13 +229,15 @@ namespace Player
 			dialogs.optionPrefab = option;
 			mgs.dialogSystem = dialogs.gameObject;
 
-			BuildInventory(mgs);
+			AndroidBackButton2 backKey = gui.AddComponent<AndroidBackButton2>();
+			BuildInventory(mgs, backKey);
 
 			GameObject diary = Gui("PanelDiary", null, 12000, 0, 300, 10, 10);
 			diary.AddComponent<NoDestroy>();
 			MenuDiaryPanel diaryPanel = diary.AddComponent<MenuDiaryPanel>();
 			diaryPanel.pageText = Text("DiaryPage", diary, 0.5f, 0.6f, 1);
 			diaryPanel.pageNumber = Text("DiaryPageNumber", diary, 0.5f, 0.2f, 1);
+			Button<MenuButton>("BtnCloseDiary", diary, 0.9f, 0.1f, 5, 140).backKey = backKey;
 			mgs.Diary = diary;
 
 			GameObject video = Gui("Video", gui, 0.5f, 0.5f, 2, 10, 10);
@@ -256,12 +258,11 @@ namespace Player
 			AAAUpsightManager upsight = Obj("UpsightManager", gui, 0, 0, 0).AddComponent<AAAUpsightManager>();
 			upsight.requestList = new[] { new AAAUpsightManager.UpsightContent { requestLocation = "room2", contentName = "hall_promo" } };
 			upsight.iosAppToken = "token"; upsight.iosAppSecret = "secret";
-			gui.AddComponent<AndroidBackButton2>();
 
 			BuildInGameMenu(mgs, gui);
 		}
 
-		static void BuildInventory(MainGameScript mgs)
+		static void BuildInventory(MainGameScript mgs, AndroidBackButton2 backKey)
 		{
 			GameObject panel = Obj("PanelInventory", null, 0, -1, 1);
 			panel.AddComponent<NoDestroy>();
@@ -283,9 +284,11 @@ namespace Player
 			inv.iconEmpty = inv.diaryFeedbackIcon = inv.helpFeedbackIcon = blank;
 			inv.KombiWithPlayerObj = new string[0];
 			inv.invPanel = Obj("InvPanel", gui, 0, 0, 1);
-			inv.btnLoupe = Gui("BtnLoupe", gui, 0.03f, 0.06f, 5, 50, 50);
-			inv.btnMenu = Gui("BtnMenu", gui, 0.97f, 0.06f, 5, 50, 50);
-			inv.btnDiary = Gui("BtnDiary", gui, 0.91f, 0.06f, 5, 50, 50);
+			inv.btnLoupe = Button<LoupeButton>("BtnLoupe", gui, 0.03f, 0.06f, 5, 50, 50).gameObject;
+			MenuButton menu = Button<MenuButton>("BtnMenu", gui, 0.97f, 0.06f, 5, 50, 50);
+			menu.backKey = backKey;
+			inv.btnMenu = menu.gameObject;
+			inv.btnDiary = Button<DiaryButton>("BtnDiary", gui, 0.91f, 0.06f, 5, 50, 50).gameObject;
 			inv.btnPlayers = new GameObject[0]; inv.btnPlayersSide = new GameObject[0];
 			GUI_ScrollButton_Functions[] arrows =
 			{
@@ -342,6 +345,7 @@ namespace Player
 			quitRequester.SetActive(false);
 			RequesterButton toQuit = Button<RequesterButton>("BtnQuitGame", panel, 0.7f, 0.1f, 5, 180);
 			toQuit.requester = quitRequester; toQuit.plane = plane;
+			Button<MenuButton>("BtnResume", panel, 0.5f, 0.1f, 5, 140).backKey = gui.GetComponent<AndroidBackButton2>();
 
 			foreach (string name in new[] { "PanelOptions", "PanelOptionsGUI" })
 			{
@@ -816,6 +820,8 @@ namespace Player
 					hotspots.Add(Data.aObj[row, 1] + " (" + Label(row) + ")");
 			}
 			line("hotspots", string.Join(", ", hotspots));
+			int loupes = Engine.Objects().Count(o => o.name.StartsWith("Loupe") && OnScreen(o));
+			line("loupes", loupes > 0 ? loupes.ToString() : "");
 			line("slots", string.Join(" | ", Engine.Objects().Where(o => o.GetComponent<SaveSlotFunctions>() != null && OnScreen(o))
 				.Select(o => o.GetComponent<SaveSlotFunctions>().slot + ": " + o.transform.Find("Text").guiText.text + " " + o.transform.Find("Text2").guiText.text)));
 			if (mgs.Player && !mgs.sceneIsCloseUp && Application.loadedLevelName != "MainMenu")

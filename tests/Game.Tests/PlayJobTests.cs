@@ -419,6 +419,31 @@ public class PlayJobTests
 	}
 
 	[Fact]
+	public void InventoryBarButtonsRevealOpenAndCloseOnATouchScreen()
+	{
+		Play.Start(null, RuntimePlatform.IPhonePlayer, false);
+		GameHost.Touch("BtnNoLanguageOk");
+		GameHost.Touch("BtnStart");
+		GameHost.Wait(2);
+		GameHost.Touch("BtnLoupe");
+		Assert.Equal(4, GameObject.Find("PanelInventory").GetComponent<Inventory>().loupeCounter);
+		Assert.NotEqual("", Play.Line("loupes"));
+		GameHost.Touch("BtnMenu");
+		Assert.Contains("PanelInGameLoadSave", Play.Line("panels"));
+		GameHost.Touch("BtnResume");
+		Assert.DoesNotContain("PanelInGameLoadSave", Play.Line("panels"));
+		Assert.True(Data.MGS.playMode);
+		Play.Console("addDiary(30)");
+		GameHost.Touch("BtnDiary");
+		Assert.Equal("Ich habe einen Schlüssel gefunden. 1/1", Play.Line("diary"));
+		GameHost.Touch("BtnCloseDiary");
+		Assert.DoesNotContain("PanelDiary", Play.Line("panels"));
+		Assert.True(Data.MGS.playMode);
+		Assert.Equal("-4.0, -2.0", Play.Line("player"));
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void UpsightHearsTheAppOpenAndTheScenesRequest()
 	{
 		Play.NewGame();

@@ -7,7 +7,11 @@ public class AndroidBackButton2 : MonoBehaviour
 	}
 	
 	public virtual  void  Update (){
-		if (Input.GetKeyUp (KeyCode.Escape)) {
+		if (Input.GetKeyUp (KeyCode.Escape)) Back ();
+	}
+	
+	//Zurück-Taste: im Spiel öffnet oder schließt sie das Spielmenü (auch über MenuButton), im Hauptmenü beendet sie das Spiel
+	public virtual  void  Back (){
 			if (Data.currentSceneIndex == Data.menuScene) {
 				Application.Quit ();
 				print ("HIER KÖNNTE IHR TEXT STEHEN");			    // if on menu scene exit application
@@ -63,7 +67,6 @@ public class AndroidBackButton2 : MonoBehaviour
 					Data.closeUpButton.gameObject.SetActive (false);
 				}
 			}
-		}
 	}
 	public virtual  void  Main (){}
 }
