@@ -18,11 +18,11 @@ namespace Player
 		static AudioClip click;
 
 		// Starts the game as the device would: settings, levels, prefabs, the boot scene's "Loading" object.
-		public static void Start(string dataDir, RuntimePlatform platform, string resources)
+		public static void Start(string dataDir, RuntimePlatform platform, string resources, int width = 1024, int height = 768)
 		{
 			Engine.Reset();
 			ResetStatics();
-			Screen.SetResolution(1024, 768, true);
+			Screen.SetResolution(width, height, true);
 			Resources.folder = resources;
 			Directory.CreateDirectory(dataDir);
 			Application.persistentDataPath = Path.GetFullPath(dataDir);
@@ -310,6 +310,13 @@ namespace Player
 			}).ToArray();
 			inv.sidePanel = Obj("SidePanel", gui, 0, 0, 0);
 			inv.sidePanelCenter = Obj("SidePanelCenter", gui, 0, 0, 0);
+			// the wide screen's side layout: the bar's buttons stand in the black side bars
+			foreach (GameObject side in new[] { inv.sidePanel, inv.sidePanelCenter })
+			{
+				Button<LoupeButton>("SideBtnLoupe", side, 0.06f, 0.85f, 5, 50, 50);
+				Button<MenuButton>("SideBtnMenu", side, 0.94f, 0.85f, 5, 50, 50).backKey = backKey;
+				Button<DiaryButton>("SideBtnDiary", side, 0.94f, 0.72f, 5, 50, 50);
+			}
 			inv.scrollSound = inv.scrollPageSound = inv.addSound = click;
 		}
 

@@ -1,4 +1,4 @@
-// The start: hosts the game in a console. Commands on standard input, one a line:
+// The start: hosts the game in a console ([--platform IPhonePlayer|Android] [--data DIR] [--screen WIDTHxHEIGHT]). Commands on standard input, one a line:
 // click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, quit.
 using System;
 using System.Globalization;
@@ -13,15 +13,17 @@ namespace Player
 		{
 			RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 			string data = "PlayerData";
+			string[] screen = { "1024", "768" };
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
 				if (args[i] == "--platform") platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
 				else if (args[i] == "--data") data = args[i + 1];
+				else if (args[i] == "--screen") screen = args[i + 1].Split('x');
 			}
 			string resources = Path.Combine("001_Assets", "src", "Resources");
 			for (string dir = AppContext.BaseDirectory; dir != null && !Directory.Exists(resources); dir = Path.GetDirectoryName(dir.TrimEnd('/')))
 				resources = Path.Combine(dir, "001_Assets", "src", "Resources");
-			GameHost.Start(data, platform, resources);
+			GameHost.Start(data, platform, resources, int.Parse(screen[0]), int.Parse(screen[1]));
 			GameHost.Wait(1);
 			Console.Write(GameHost.Show());
 			string line;

@@ -23,13 +23,13 @@ public static class Play
 		return dir;
 	}
 
-	public static string Start(string data = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer, bool closeNotice = true)
+	public static string Start(string data = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer, bool closeNotice = true, int width = 1024, int height = 768)
 	{
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		data = data ?? NewDataFolder();
 		Engine.Log = TextWriter.Null;
 		Application.Output = Output = new StringWriter();
-		GameHost.Start(data, platform, Resources);
+		GameHost.Start(data, platform, Resources, width, height);
 		GameHost.Wait(1);
 		if (closeNotice && GameObject.Find("BtnNoLanguageOk") != null) GameHost.Click("BtnNoLanguageOk");
 		return data;

@@ -444,6 +444,29 @@ public class PlayJobTests
 	}
 
 	[Fact]
+	public void WideScreenPlaysWithTheSideLayout()
+	{
+		Play.Start(null, RuntimePlatform.IPhonePlayer, false, 1136, 640);
+		Assert.Equal(TouchLayouts.CenterSideButtons, Data.touchLayout);
+		Assert.Equal(1136 - 640 * 4 / 3f, GameObject.Find("PlaneLeft").transform.localScale.x, 1);
+		GameHost.Touch("BtnNoLanguageOk");
+		GameHost.Touch("BtnStart");
+		GameHost.Wait(2);
+		GameHost.Touch("Drawer");
+		GameHost.Touch("RightTouchClickButton2");
+		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
+		GameHost.Wait(2);
+		GameHost.Touch("Drawer");
+		GameHost.Touch("LeftTouchClickButton2");
+		GameHost.Wait(3);
+		GameHost.Touch("BtnCloseDiary");
+		Assert.Contains("Schlüssel", Play.Line("inventory"));
+		GameHost.Touch("SideBtnMenu");
+		Assert.Contains("PanelInGameLoadSave", Play.Line("panels"));
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void UpsightHearsTheAppOpenAndTheScenesRequest()
 	{
 		Play.NewGame();

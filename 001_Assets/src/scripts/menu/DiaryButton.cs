@@ -10,9 +10,10 @@ public class DiaryButton : MonoBehaviour
 		if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Ended && gameObject.guiTexture.HitTest(Input.touches[0].position)) Data.MGS.interpreter.OpenDiary("0");
 	}
 
-	//ein Tipp schickt auch OnMouseUp, er wird aber schon in Update behandelt
+	//ein Tipp schickt auch OnMouseUp, er wird aber schon in Update behandelt; kein Klick in die Szene (auch nicht in den Seitenleisten)
 	public virtual void OnMouseUp()
 	{
+		Data.clickOutOfSafeFrame = true;
 		if (Input.touchCount == 0) Data.MGS.interpreter.OpenDiary("0");
 	}
 }
