@@ -339,6 +339,8 @@ namespace Player
 			saveFirst.requester = menuRequester; saveFirst.plane = plane; saveFirst.saveLocationRequester = chooseSlot;
 			RequestNoSaveOnQuit noSave = Button<RequestNoSaveOnQuit>("BtnMenuNoSave", menuRequester, 0.6f, 0.5f, 251, 140);
 			noSave.requester = menuRequester; noSave.plane = plane;
+			RequestBackButton stayInGame = Button<RequestBackButton>("BtnMenuCancel", menuRequester, 0.5f, 0.4f, 251, 140);
+			stayInGame.requester = menuRequester; stayInGame.plane = plane;
 			menuRequester.SetActive(false);
 			RequesterButton toMenu = Button<RequesterButton>("BtnToMainMenu", panel, 0.3f, 0.1f, 5, 180);
 			toMenu.requester = menuRequester; toMenu.plane = plane;
@@ -446,7 +448,7 @@ namespace Player
 			quit.buttons = buttons; quit.backButton = back.gameObject;
 			Button<FacebookButton>("BtnFacebook", buttons, 0.1f, 0.2f, 10, 60, 60).url = "https://www.facebook.com/example_game";
 			Button<TwitterButton>("BtnTwitter", buttons, 0.18f, 0.2f, 10, 60, 60);
-			PortalButton portal = Button<PortalButton>(Row("portal").ToString(), buttons, 0.5f, 0.24f);
+			Button<PortalButton>(Row("portal").ToString(), buttons, 0.5f, 0.24f);
 			DownloadSP update = Button<DownloadSP>("BtnUpdateScreenplay", buttons, 0.9f, 0.9f, 10, 60, 60);
 			update.url = Server + "screenplayUpdate.txt"; update.fileName = "screenplayUpdate"; update.updateScreenplay = true;
 
@@ -486,7 +488,6 @@ namespace Player
 			LoadMainMenu menu = Obj("LoadMainMenu", null, 0, 0, 0).AddComponent<LoadMainMenu>();
 			menu.ButtonsArray = new[] { video.gameObject };
 			menu.buttons = buttons; menu.backButton = back.gameObject; menu.cinemaPanel = cinemaPanel; menu.cinemaButton = cinema.gameObject;
-			portal.gameObject.SetActive(Data.GameProgressArray.Length > 2 && Data.GameProgressArray[2]);
 			Obj("MenuUpsight", null, 0, 0, 0).AddComponent<RequestUpsightContent>().requestLocationName = "menu";
 			BlackSidePlanes bars = Obj("BlackSidePlanes", null, 0, 0, 0).AddComponent<BlackSidePlanes>();
 			bars.left = Obj("PlaneLeft", null, -8, 0, 1);
@@ -763,6 +764,15 @@ namespace Player
 			Input.PressKey(key);
 			Step();
 			Input.ReleaseKey(key);
+			Step(2);
+		}
+
+		// The developer console, typed into Unity's Inspector while the game runs: the Interpreter runs the command in its next Update.
+		public static void Console(string command)
+		{
+			Interpreter interpreter = GameObject.Find("PanelInventory").GetComponent<Interpreter>();
+			interpreter.konsole = command;
+			interpreter.executeKonsole = true;
 			Step(2);
 		}
 

@@ -1,5 +1,5 @@
 // The start: hosts the game in a console ([--platform IPhonePlayer|Android] [--data DIR] [--screen WIDTHxHEIGHT]). Commands on standard input, one a line:
-// click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, quit.
+// click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, console COMMAND, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -46,8 +46,9 @@ namespace Player
 						case "wait": GameHost.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 						case "show": Console.Write(GameHost.Show()); break;
 						case "answer": if (!GameHost.Answer(arg.ToUpperInvariant())) Console.WriteLine("no popup is open"); break;
+						case "console": GameHost.Console(arg); break;
 						case "quit": Application.Quit(); break;
-						default: Console.WriteLine("commands: click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, quit"); break;
+						default: Console.WriteLine("commands: click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, console COMMAND, quit"); break;
 					}
 				}
 				catch (Exception e) { Console.WriteLine(e.Message); }

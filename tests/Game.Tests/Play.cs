@@ -62,14 +62,6 @@ public static class Play
 		return -1;
 	}
 
-	public static void Console(string command)
-	{
-		Interpreter interpreter = GameObject.Find("PanelInventory").GetComponent<Interpreter>();
-		interpreter.konsole = command;
-		interpreter.executeKonsole = true;
-		GameHost.Step(2);
-	}
-
 	// A script as a screenplay cell runs it (in the unused script column of the variable "currentScene").
 	public static void Run(string script)
 	{

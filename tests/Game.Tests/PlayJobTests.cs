@@ -114,7 +114,7 @@ public class PlayJobTests
 	{
 		Play.NewGame();
 		Play.TakeKey();
-		Play.Console("addInv(" + Play.Row("note") + ",false)");
+		GameHost.Console("addInv(" + Play.Row("note") + ",false)");
 		GameHost.Wait(1);
 		GameHost.Click("!" + Play.Row("note"), 1);
 		Assert.Equal("Ein Zettel mit Zahlen: 1 2.", Play.Line("text"));
@@ -128,7 +128,7 @@ public class PlayJobTests
 	public void InventoryScrollsWhenFull()
 	{
 		Play.NewGame();
-		for (int i = 0; i < 8; i++) Play.Console("addInv(" + Play.Row(i % 2 == 0 ? "key" : "note") + ",false)");
+		for (int i = 0; i < 8; i++) GameHost.Console("addInv(" + Play.Row(i % 2 == 0 ? "key" : "note") + ",false)");
 		GameHost.Wait(1);
 		Inventory inventory = GameObject.Find("PanelInventory").GetComponent<Inventory>();
 		Assert.True(inventory.scrollIndex > 0);
@@ -200,7 +200,7 @@ public class PlayJobTests
 	public void LoupesMarkTheHotspots()
 	{
 		Play.NewGame();
-		Play.Console("setLoupes()");
+		GameHost.Console("setLoupes()");
 		Inventory inventory = GameObject.Find("PanelInventory").GetComponent<Inventory>();
 		Assert.Equal(4, inventory.loupeCounter);
 		Assert.True(inventory.loupes[0].transform.position.x < 1);
@@ -242,6 +242,10 @@ public class PlayJobTests
 		Assert.Contains("QuitRequester", Play.Line("panels"));
 		GameHost.Click("BtnQuitNo");
 		Assert.False(Engine.quitRequested);
+		GameHost.Click("BtnToMainMenu");
+		GameHost.Click("BtnMenuCancel");
+		Assert.DoesNotContain("MenuRequester", Play.Line("panels"));
+		Assert.Equal("Room1", Application.loadedLevelName);
 		GameHost.Click("BtnQuitGame");
 		GameHost.Click("BtnQuitYes");
 		Assert.True(Engine.quitRequested);
@@ -365,10 +369,7 @@ public class PlayJobTests
 	[Fact]
 	public void PortalRunsItsRow()
 	{
-		Play.NewGame();
-		Data.GameProgressArray[2] = true;
-		Data.MGS.GoToMainMenu();
-		GameHost.Wait(2);
+		Play.Start();
 		GameHost.Click(Play.Row("portal").ToString());
 		GameHost.Wait(2);
 		Assert.Equal("Room2", Application.loadedLevelName);
@@ -378,15 +379,15 @@ public class PlayJobTests
 	public void RatingAsksOnTheDeviceAndAnAnswerEndsTheQuestion()
 	{
 		Play.NewGame(RuntimePlatform.IPhonePlayer);
-		Play.Console("rating()");
+		GameHost.Console("rating()");
 		Assert.Contains("[Bewerten sie uns!]", Play.Output.ToString());
 		Assert.True(GameHost.Answer("REMIND"));
 		Assert.True(Data.askRating);
-		Play.Console("rating()");
+		GameHost.Console("rating()");
 		GameHost.Answer("RATED");
 		Assert.False(Data.askRating);
 		Assert.Equal(0, PlayerPrefs.GetInt("askRating", 1));
-		Play.Console("rating()");
+		GameHost.Console("rating()");
 		Assert.Null(RateUsPopUp.Open);
 	}
 
@@ -394,7 +395,7 @@ public class PlayJobTests
 	public void AndroidRatingUsesTheAndroidPopup()
 	{
 		Play.NewGame(RuntimePlatform.Android);
-		Play.Console("rating()");
+		GameHost.Console("rating()");
 		Assert.IsType<AndroidRateUsPopUp>(RateUsPopUp.Open);
 		GameHost.Answer("DECLINED");
 		Assert.False(Data.askRating);
@@ -412,7 +413,7 @@ public class PlayJobTests
 		GameHost.Touch("RightTouchClickButton3");
 		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
 		GameHost.Wait(2);
-		Play.Console("addInv(" + Play.Row("key") + ",false)");
+		GameHost.Console("addInv(" + Play.Row("key") + ",false)");
 		GameHost.Touch("!" + Play.Row("key"));
 		Assert.Equal(-1, Data.curIndexOnMouse);
 		Assert.Equal("Ein kleiner Messingschlüssel.", Play.Line("text"));
@@ -433,7 +434,7 @@ public class PlayJobTests
 		GameHost.Touch("BtnResume");
 		Assert.DoesNotContain("PanelInGameLoadSave", Play.Line("panels"));
 		Assert.True(Data.MGS.playMode);
-		Play.Console("addDiary(30)");
+		GameHost.Console("addDiary(30)");
 		GameHost.Touch("BtnDiary");
 		Assert.Equal("Ich habe einen Schlüssel gefunden. 1/1", Play.Line("diary"));
 		GameHost.Touch("BtnCloseDiary");
