@@ -759,6 +759,21 @@ namespace Player
 			Step(2);
 		}
 
+		// A finger drag: down on FROM, moved to TO over a few frames, lifted there.
+		public static void Drag(string from, string to)
+		{
+			Vector3 a = Target(from), b = Target(to);
+			Input.Touch(a, TouchPhase.Began);
+			Step();
+			for (int i = 1; i <= 4; i++)
+			{
+				Input.Touch(a + (b - a) * (i / 4f), TouchPhase.Moved);
+				Step();
+			}
+			Input.Touch(b, TouchPhase.Ended);
+			Step(2);
+		}
+
 		public static void Key(string key)
 		{
 			Input.PressKey(key);

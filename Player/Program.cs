@@ -1,5 +1,5 @@
 // The start: hosts the game in a console ([--platform IPhonePlayer|Android] [--data DIR] [--screen WIDTHxHEIGHT]). Commands on standard input, one a line:
-// click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, console COMMAND, quit.
+// click NAME, rclick NAME, hold NAME SECONDS, touch NAME, drag FROM TO, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, console COMMAND, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -42,13 +42,16 @@ namespace Player
 							int space = arg.LastIndexOf(' ');
 							GameHost.Hold(arg.Substring(0, space), float.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture)); break;
 						case "touch": GameHost.Touch(arg); break;
+						case "drag":
+							string[] ends = arg.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+							GameHost.Drag(ends[0], ends[1]); break;
 						case "key": GameHost.Key(arg); break;
 						case "wait": GameHost.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
 						case "show": Console.Write(GameHost.Show()); break;
 						case "answer": if (!GameHost.Answer(arg.ToUpperInvariant())) Console.WriteLine("no popup is open"); break;
 						case "console": GameHost.Console(arg); break;
 						case "quit": Application.Quit(); break;
-						default: Console.WriteLine("commands: click NAME, rclick NAME, hold NAME SECONDS, touch NAME, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, console COMMAND, quit"); break;
+						default: Console.WriteLine("commands: click NAME, rclick NAME, hold NAME SECONDS, touch NAME, drag FROM TO, key KEY, wait SECONDS, show, answer RATED|DECLINED|REMIND, console COMMAND, quit"); break;
 					}
 				}
 				catch (Exception e) { Console.WriteLine(e.Message); }

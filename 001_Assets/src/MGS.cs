@@ -460,7 +460,7 @@ public class MainGameScript : MonoBehaviour
 
             #region Checks
 
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1))
             {
                 Data.clickRecognized = false;
                 Data.clickOutOfSafeFrame = false;

@@ -213,6 +213,10 @@ public class PlayJobTests
 	public void EscapeOpensAndClosesTheGameMenuAndQuitsInTheMainMenu()
 	{
 		Play.NewGame();
+		GameHost.Click("BtnLoupe");
+		GameHost.Click("Drawer", 1);
+		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
+		GameHost.Wait(2);
 		GameHost.Key("Escape");
 		Assert.Contains("PanelInGameLoadSave", Play.Line("panels"));
 		Assert.True(Time.timeScale < 0.001f);
@@ -221,6 +225,9 @@ public class PlayJobTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(GameObject.Find("BtnMenu"));
 		Assert.DoesNotContain("PauseButton", Play.Line("buttons"));
+		GameHost.Click("Drawer", 1);
+		Assert.Equal("Eine alte Schublade.", Play.Line("text"));
+		GameHost.Wait(2);
 		GameHost.Click("Door");
 		GameHost.Wait(3);
 		Assert.Equal("Room2", Application.loadedLevelName);
@@ -417,6 +424,13 @@ public class PlayJobTests
 		GameHost.Touch("!" + Play.Row("key"));
 		Assert.Equal(-1, Data.curIndexOnMouse);
 		Assert.Equal("Ein kleiner Messingschlüssel.", Play.Line("text"));
+		GameHost.Wait(2);
+		GameHost.Touch("Door");
+		GameHost.Touch("Door");
+		GameHost.Wait(3);
+		GameHost.Drag("!" + Play.Row("key"), "Box");
+		Assert.Equal("Die Kiste ist offen!", Play.Line("text"));
+		Assert.DoesNotContain("Schlüssel", Play.Line("inventory"));
 	}
 
 	[Fact]
