@@ -355,14 +355,12 @@ namespace Player
 			RequesterButton toQuit = Button<RequesterButton>("BtnQuitGame", panel, 0.7f, 0.1f, 5, 180);
 			toQuit.requester = quitRequester; toQuit.plane = plane;
 			Button<MenuButton>("BtnResume", panel, 0.5f, 0.1f, 5, 140).backKey = gui.GetComponent<AndroidBackButton2>();
+			Button<OptionsButton>("BtnInGameOptions", panel, 0.9f, 0.1f, 5, 140).options = BuildOptions("PanelOptionsGUI", true, plane, gui, null);
 
-			foreach (string name in new[] { "PanelOptions", "PanelOptionsGUI" })
-			{
-				GameObject options = Obj(name, null, 20000, 0, 300);
-				options.AddComponent<NoDestroy>();
-				MenuOptionsPanel p = options.AddComponent<MenuOptionsPanel>();
-				p.inGame = true; p.inGameGUI = name == "PanelOptionsGUI"; p.loadProperties = false;
-			}
+			GameObject options = Obj("PanelOptions", null, 20000, 0, 300);
+			options.AddComponent<NoDestroy>();
+			MenuOptionsPanel p = options.AddComponent<MenuOptionsPanel>();
+			p.inGame = true; p.loadProperties = false;
 		}
 
 		// A save/load panel (MenuLoadSavePanel) with its slot prefabs, arrows and the save/delete confirmation.
@@ -483,7 +481,7 @@ namespace Player
 			crp.plane.animation["CreditsAnimation"].wrapMode = WrapMode.Once;
 			crp.plane.animation["CreditsAnimation"].clip.length = 5;
 
-			BuildOptions(mgs, cam, plane, back);
+			BuildOptions("PanelMOptions", false, plane, null, back);
 
 			LoadMainMenu menu = Obj("LoadMainMenu", null, 0, 0, 0).AddComponent<LoadMainMenu>();
 			menu.ButtonsArray = new[] { video.gameObject };
@@ -494,9 +492,9 @@ namespace Player
 			bars.right = Obj("PlaneRight", null, 8, 0, 1);
 		}
 
-		static GameObject ErrorRequester(string name, GameObject plane)
+		static GameObject ErrorRequester(string name, GameObject plane, GameObject parent = null)
 		{
-			GameObject error = Obj(name, null, 0, 0, 0);
+			GameObject error = Obj(name, parent, 0, 0, 0);
 			Text(name + "Text", error, 0.5f, 0.6f, 251, "Keine Internetverbindung.");
 			RequestBackButton ok = Button<RequestBackButton>(name + "Ok", error, 0.5f, 0.5f, 251, 140);
 			ok.requester = error; ok.plane = plane;
@@ -504,10 +502,13 @@ namespace Player
 			return error;
 		}
 
-		static void BuildOptions(MainGameScript mgs, Camera cam, GameObject plane, GUI_M_BackButton back)
+		// The options panel: the main menu's (PanelMOptions) or the in-game menu's (PanelOptionsGUI, kept through the game with its requesters under parent).
+		static MenuOptionsPanel BuildOptions(string name, bool inGame, GameObject plane, GameObject parent, GUI_M_BackButton back)
 		{
-			GameObject panel = Obj("PanelMOptions", null, 20000, 0, 300);
+			GameObject panel = Obj(name, null, 20000, 0, 300);
+			if (inGame) panel.AddComponent<NoDestroy>();
 			MenuOptionsPanel p = panel.AddComponent<MenuOptionsPanel>();
+			p.inGame = p.inGameGUI = inGame;
 			string[] bars = { "MusicBar", "SoundBar" };
 			for (int b = 0; b < 2; b++)
 			{
@@ -537,16 +538,16 @@ namespace Player
 			download.plane = plane;
 			download.textPanel = Text("DownloadText", panel, 0.5f, 0.4f, 250).GetComponent<GUIText>();
 			download.progressPanel = Text("DownloadProgress", panel, 0.5f, 0.35f, 250).GetComponent<GUIText>();
-			download.requester = Obj("DownloadRequester", null, 0, 0, 0);
+			download.requester = Obj("DownloadRequester", parent, 0, 0, 0);
 			Text("DownloadRequesterText", download.requester, 0.5f, 0.6f, 251, "Sprachpaket herunterladen?");
 			RequestDownloadButton yes = Button<RequestDownloadButton>("BtnDownloadYes", download.requester, 0.4f, 0.5f, 251, 140);
 			yes.downloadButton = download; yes.requester = download.requester; yes.plane = plane;
 			RequestBackButton no = Button<RequestBackButton>("BtnDownloadNo", download.requester, 0.6f, 0.5f, 251, 140);
 			no.requester = download.requester; no.plane = plane;
 			download.requester.SetActive(false);
-			download.errorRequester = ErrorRequester("DownloadErrorRequester", plane);
+			download.errorRequester = ErrorRequester("DownloadErrorRequester", plane, parent);
 			download.gameObject.SetActive(false);
-			back.requester = download.requester; back.blackPlane = plane;
+			if (back != null) { back.requester = download.requester; back.blackPlane = plane; }
 
 			for (int s = 0; s < 2; s++)
 			{
@@ -561,12 +562,13 @@ namespace Player
 				if (s == 0) language.downloadButton = download;
 				if (s == 0) p.speechButton = language.gameObject; else p.textButton = language.gameObject;
 			}
-			p.noLanguageInformation = Obj("NoLanguageInformation", null, 0, 0, 0);
+			p.noLanguageInformation = Obj("NoLanguageInformation", parent, 0, 0, 0);
 			Text("NoLanguageText", p.noLanguageInformation, 0.5f, 0.6f, 251, "Die Sprachausgabe lässt sich in den Optionen wählen.");
 			RequestBackButton ok = Button<RequestBackButton>("BtnNoLanguageOk", p.noLanguageInformation, 0.5f, 0.5f, 251, 140);
 			ok.requester = p.noLanguageInformation; ok.plane = plane;
 			p.noLanguageInformation.SetActive(false);
 			p.plane = plane;
+			return p;
 		}
 
 		// A button that is a plane with a collider (seen by the menu's Cam2D), not a GUITexture.

@@ -39,7 +39,7 @@ public class DownloadJobTests
 			GameHost.Click("BtnBack");
 			Assert.Contains("DownloadRequester", Play.Line("panels"));
 			GameHost.Click("BtnDownloadYes");
-			StepUntil(() => !GameObject.Find("DownloadProgress"));
+			StepUntil(() => !Play.InMainMenu("DownloadProgress").activeSelf);
 			Assert.True(File.Exists(Path.Combine(data, "Documents/loca_ru.unity3d")));
 			Assert.Equal("Russian", LocalizationManager.locaManager.speechLanguage.ToString());
 			Assert.Contains(LocaManagerEdit.Language.Russian, LocalizationManager.locaManager.readyLanguages);

@@ -117,15 +117,15 @@ public class MenuJobTests
 	{
 		string data = Play.Start();
 		GameHost.Click("BtnOptions");
-		Assert.True(GameObject.Find("CheckSubtitles").GetComponent<GUI_CheckBoxButton>().isChecked);
+		Assert.True(Play.InMainMenu("CheckSubtitles").GetComponent<GUI_CheckBoxButton>().isChecked);
 		GameHost.Click("MusicBarMinus");
 		GameHost.Click("SoundBarPlus");
 		GameHost.Click("CheckShadow");
 		GameHost.Click("CheckAntialiasing");
 		GameHost.Click("CheckSubtitles");
 		Assert.Equal(4, QualitySettings.antiAliasing);
-		Assert.False(GameObject.Find("MusicBarStep2"));
-		Assert.True(GameObject.Find("MusicBarStep1"));
+		Assert.False(Play.InMainMenu("MusicBarStep2").activeSelf);
+		Assert.True(Play.InMainMenu("MusicBarStep1").activeSelf);
 		Assert.Equal(0, QualitySettings.shadowDistance);
 		Assert.Equal(2f / 15, GameObject.Find("PanelInventory").GetComponent<Interpreter>().music1.volume);
 		GameHost.Click("BtnBack");
@@ -137,6 +137,30 @@ public class MenuJobTests
 		Assert.False(Data.shadow);
 		Assert.False(Data.subtitles);
 		Assert.DoesNotContain("NoLanguageInformation", Play.Line("panels"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void InGameOptionsApplyAndSurviveARestart()
+	{
+		string data = Play.Start();
+		GameHost.Click("BtnStart");
+		GameHost.Wait(2);
+		GameHost.Key("Escape");
+		GameHost.Click("BtnInGameOptions");
+		Assert.Contains("PanelOptionsGUI", Play.Line("panels"));
+		GameHost.Click("MusicBarMinus");
+		GameHost.Click("CheckShadow");
+		GameHost.Click("BtnResume");
+		Assert.DoesNotContain("PanelOptionsGUI", Play.Line("panels"));
+		Assert.True(Data.MGS.playMode);
+		Assert.Equal(2f / 15, GameObject.Find("PanelInventory").GetComponent<Interpreter>().music1.volume);
+		Assert.Equal(0, QualitySettings.shadowDistance);
+
+		Play.Start(data);
+		GameHost.Click("BtnOptions");
+		Assert.StartsWith("music 2, sound 3, shadow False", Play.Line("options"));
+		Assert.False(Play.InMainMenu("CheckShadow").GetComponent<GUI_CheckBoxButton>().isChecked);
 		Play.NoErrors();
 	}
 
@@ -166,12 +190,12 @@ public class MenuJobTests
 		Assert.Equal("French", LocalizationManager.locaManager.speechLanguage.ToString());
 		GameHost.Click("BtnBack");
 		GameHost.Click("BtnOptions");
-		GUI_LocaTestButton speech = GameObject.Find("BtnSpeechLanguage").GetComponent<GUI_LocaTestButton>();
+		GUI_LocaTestButton speech = Play.InMainMenu("BtnSpeechLanguage").GetComponent<GUI_LocaTestButton>();
 		Assert.Equal(2, speech.currentLanguage);
 		Assert.Same(speech.languageTexture[2], speech.visualization.renderer.material.mainTexture);
 		GameHost.Click("BtnSpeechLanguage");
 		Assert.Equal(3, speech.currentLanguage);
-		Assert.True(GameObject.Find("BtnLanguageDownload"));
+		Assert.True(Play.InMainMenu("BtnLanguageDownload").activeSelf);
 	}
 
 	[Fact]

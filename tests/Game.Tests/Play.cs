@@ -42,6 +42,9 @@ public static class Play
 		GameHost.Wait(2);
 	}
 
+	// The main menu's object of that name (the in-game options panel, built before it, holds one of the same name).
+	public static GameObject InMainMenu(string name) { return Engine.Objects().Last(o => o.name == name); }
+
 	public static string Show() { return GameHost.Show(); }
 
 	public static string Line(string key)
