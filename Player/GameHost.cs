@@ -644,6 +644,14 @@ namespace Player
 				Hotspot("Safe", 6, -2, 2, 2);
 				Hotspot("TV", 5.5f, 3, 2, 1.5f).AddComponent<MMT.MobileMovieTexture>();
 				Hotspot("Box", -3, -3.5f, 2, 1);
+				// a pillar in the foreground that covers the player only while she stands behind its foot, and a flickering lamp (three states)
+				GameObject pillar = Obj("Pillar", null, 0, -1, -1);
+				pillar.transform.localScale = new Vector3(1, 6, 1);
+				pillar.AddComponent<MeshRenderer>().material.mainTexture = blank;
+				pillar.AddComponent<HandleHideMask>().reference3DObject = Obj("PillarFoot", null, 1000, 0, 0);
+				GameObject lamp = Obj("Lamp", null, -1, 3.5f, 0);
+				lamp.AddComponent<MeshRenderer>();
+				lamp.AddComponent<Plane_Texture_Animation>().textures = Enumerable.Range(0, 6).Select(i => new Texture2D(4, 4) { name = "lamp" + i }).ToArray();
 			}
 		}
 

@@ -197,6 +197,23 @@ public class PlayJobTests
 	}
 
 	[Fact]
+	public void PillarCoversThePlayerBehindItAndTheLampFlickers()
+	{
+		Play.NewGame();
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		GameObject pillar = GameObject.Find("Pillar"), lamp = GameObject.Find("Lamp");
+		Texture before = lamp.renderer.material.mainTexture;
+		GameHost.Wait(0.5f);
+		Assert.NotSame(before, lamp.renderer.material.mainTexture);
+		Assert.Equal(9, pillar.layer);
+		GameHost.Click("TV");
+		GameHost.Wait(2);
+		Assert.Equal(13, pillar.layer);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void LoupesMarkTheHotspots()
 	{
 		Play.NewGame();
