@@ -2249,7 +2249,7 @@ public class MainGameScript : MonoBehaviour
                     scrolledPixel = sceneScreenWidth*10/4;
                 }
                 ((ScrollCamera)Cam3D.GetComponent(typeof (ScrollCamera))).Scroll(screenShift);
-                if (touchFeedbackState == 4) touchFeedbackObject.transform.Translate(new Vector3((float)(-screenShift/Screen.width), 0, 0));
+                if (touchFeedbackState == 4) touchFeedbackObject.transform.Translate(new Vector3((float)-screenShift/Screen.width, 0, 0));
                 scrollPanel.transform.Translate((screenShift*scrollScale)/(scrollWidthLeft-scrollWidthRight), 0, 0);
             }
             if (playerPosition.x > 1 - scrollRegionWidth && scrollWidthRight < scrolledPixel)
@@ -2262,7 +2262,7 @@ public class MainGameScript : MonoBehaviour
                     scrolledPixel = -sceneScreenWidth*10/4;
                 }
                 ((ScrollCamera)Cam3D.GetComponent(typeof (ScrollCamera))).Scroll(-screenShift);
-                if (touchFeedbackState == 4) touchFeedbackObject.transform.Translate(new Vector3((float)(-screenShift/Screen.width), 0, 0));
+                if (touchFeedbackState == 4) touchFeedbackObject.transform.Translate(new Vector3((float)-screenShift/Screen.width, 0, 0));
                 scrollPanel.transform.Translate((-screenShift*scrollScale)/(scrollWidthLeft-scrollWidthRight), 0, 0);
             }
         }
@@ -2300,7 +2300,7 @@ public class MainGameScript : MonoBehaviour
                     scrolledPixel += screenShift;
                     if (Mathf.Abs(scrolledPixel) > sceneScreenWidth*10/4)
                     {
-                        screenShift += Mathf.Abs(scrolledPixel) - sceneScreenWidth*10/4;
+                        screenShift -= Mathf.Abs(scrolledPixel) - sceneScreenWidth*10/4;
                         scrolledPixel = sceneScreenWidth*10/4;
                     }
                     ((ScrollCamera)Cam3D.GetComponent(typeof (ScrollCamera))).Scroll(screenShift);
@@ -2313,7 +2313,7 @@ public class MainGameScript : MonoBehaviour
                 scrolledPixel += screenShift;
                 if (Mathf.Abs(scrolledPixel) > sceneScreenWidth*10/4)
                 {
-                    screenShift += Mathf.Abs(scrolledPixel) - sceneScreenWidth*10/4;
+                    screenShift -= Mathf.Abs(scrolledPixel) - sceneScreenWidth*10/4;
                     scrolledPixel = sceneScreenWidth*10/4;
                 }
                 ((ScrollCamera)Cam3D.GetComponent(typeof (ScrollCamera))).Scroll(screenShift);
@@ -2332,11 +2332,11 @@ public class MainGameScript : MonoBehaviour
                 ((ScrollCamera)Cam3D.GetComponent(typeof (ScrollCamera))).Reset();
                 Vector3 playerPosition = Cam3D.WorldToViewportPoint(Player.transform.position);
                 scrolledPixel = (Int32)((0.5f - playerPosition.x)*sceneScreenWidth/2)*10;
-                if (Mathf.Abs(scrolledPixel) > sceneScreenWidth*10/4)
+                if (scrolledPixel > sceneScreenWidth*10/4)
                 {
                     scrolledPixel = sceneScreenWidth*10/4;
                 }
-                else if (Mathf.Abs(scrolledPixel) > 1 - sceneScreenWidth*10/4)
+                else if (scrolledPixel < 1 - sceneScreenWidth*10/4)
                 {
                     scrolledPixel = 1 - sceneScreenWidth*10/4;
                 }
@@ -2816,6 +2816,7 @@ public class MainGameScript : MonoBehaviour
                     runTimerFunction(Data.timerName[i] as string);
                     Data.timer.RemoveAt(i);
                     Data.timerName.RemoveAt(i);
+                    i--;
                 }
             }
         }

@@ -48,8 +48,8 @@ public class GUI_M_AutoSaveButton : MonoBehaviour
 				
 			) {
 				touchBeganHere = false;
-				over = false;
 				OnMouseUp();
+				over = false;
 				OnMouseExit();
 			}
 		

@@ -131,8 +131,8 @@ namespace UnityEngine
 			return body;
 		}
 		public bool isDone { get { return task.IsCompleted; } }
-		// All of it once it has arrived; a failed request brought nothing.
-		public float progress { get { return isDone && error == null ? 1 : 0; } }
+		// All of it once it has arrived (an error page from the server too); a failed connection brought nothing.
+		public float progress { get { return isDone && !task.IsFaulted ? 1 : 0; } }
 		public string error
 		{
 			get
@@ -185,14 +185,17 @@ namespace UnityEngine
 		public float baseOffset;
 		public bool updateRotation = true;
 		Vector3 m_destination;
-		bool moving;
+		bool moving, pending;
 		public Vector3 destination { get { return m_destination; } set { SetDestination(value); } }
-		public bool SetDestination(Vector3 target) { m_destination = target; moving = true; return true; }
+		// The path is computed in the agent's next step; until then it is pending and the agent has none.
+		public bool SetDestination(Vector3 target) { m_destination = target; pending = true; moving = false; return true; }
+		public bool pathPending { get { return pending; } }
 		public bool hasPath { get { return moving; } }
-		public void Stop() { moving = false; }
+		public void Stop() { moving = false; pending = false; }
 		// Straight towards the destination at its speed.
 		internal override void Tick(float dt)
 		{
+			if (pending && enabled) { pending = false; moving = true; }
 			if (!moving || !enabled) return;
 			Vector3 p = transform.position, d = m_destination - p;
 			if (updateRotation && new Vector3(d.x, 0, d.z).magnitude > 1e-3f) transform.rotation = Quaternion.LookRotation(new Vector3(d.x, 0, d.z));

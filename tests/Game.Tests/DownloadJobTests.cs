@@ -77,7 +77,7 @@ public class DownloadJobTests
 		using (Server server = new Server())
 		{
 			GameHost.Server = server.Address;
-			Play.Start();
+			string data = Play.Start();
 			GameHost.Click("BtnOptions");
 			for (int i = 0; i < 3; i++) GameHost.Click("BtnSpeechLanguage");
 			GameHost.Click("BtnBack");
@@ -85,6 +85,7 @@ public class DownloadJobTests
 			StepUntil(() => GameObject.Find("DownloadErrorRequester"));
 			Assert.Contains("DownloadErrorRequester", Play.Line("panels"));
 			Assert.Empty(LocalizationManager.locaManager.readyLanguages);
+			Assert.False(File.Exists(Path.Combine(data, "Documents/loca_ru.unity3d")));
 			GameHost.Click("DownloadErrorRequesterOk");
 
 			Application.internetReachability = NetworkReachability.NotReachable;
@@ -113,6 +114,16 @@ public class DownloadJobTests
 			Assert.Equal("44", Data.aObj[Play.Row("Drawer"), 11]);
 			Assert.Equal("true", Data.aObj[Play.Row("Drawer"), 3]);
 			Assert.Equal("false", Data.aObjBackUp[Play.Row("Drawer"), 3]);
+			Play.Start(data);
+			Assert.Equal("MainMenu", Application.loadedLevelName);
+			Assert.Equal("44", Data.aObj[Play.Row("Drawer"), 11]);
+			Play.NoErrors();
+
+			// the server has no update: the one there stays, and the game still starts with it
+			server.Files.Clear();
+			GameHost.Click("BtnUpdateScreenplay");
+			StepUntil(() => GameObject.Find("BtnUpdateScreenplay").GetComponent<DownloadSP>().w.isDone);
+			GameHost.Step(2);
 			Play.Start(data);
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.Equal("44", Data.aObj[Play.Row("Drawer"), 11]);

@@ -52,6 +52,17 @@ public class MenuJobTests
 		Assert.Contains("Schlüssel", Play.Line("inventory"));
 		Assert.Equal("true", Data.aObj[Play.Row("drawerOpened"), 3]);
 		Play.NoErrors();
+
+		// a tap that the device does not turn into mouse messages: the button's own touch handling loads it
+		GameHost.Key("Escape");
+		GameHost.Click("BtnToMainMenu");
+		GameHost.Click("BtnMenuNoSave");
+		GameHost.Wait(2);
+		Input.simulateMouseWithTouches = false;
+		try { GameHost.Touch("BtnContinue"); }
+		finally { Input.simulateMouseWithTouches = true; }
+		GameHost.Wait(2);
+		Assert.Equal("Room2", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -74,6 +85,7 @@ public class MenuJobTests
 		Assert.Equal("false", Data.aObj[Play.Row("drawerOpened"), 3]);
 		GameHost.Click("BtnLoad");
 		Assert.Contains("Flur", Play.Line("slots"));
+		Assert.False(GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().isScrollable);
 		GameHost.Click("BtnSlotsUp");
 		Assert.Equal(1, GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().scrollIndex);
 		GameHost.Click("BtnSlotsDown");

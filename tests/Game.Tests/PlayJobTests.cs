@@ -194,6 +194,10 @@ public class PlayJobTests
 		GameHost.Click("TV");
 		GameHost.Wait(0.5f);
 		Assert.True(scroll.scrolled < before);
+		// a jump to the player at the left edge stops the camera at the limit, where the scroll value stops
+		Data.MGS.Player.transform.position = GameHost.Find("Exit").transform.position;
+		Data.MGS.ScrollJumpToPlayer();
+		Assert.Equal(Data.MGS.scrolledPixel, scroll.scrolled);
 	}
 
 	[Fact]
@@ -224,6 +228,12 @@ public class PlayJobTests
 		Assert.Equal(2, inventory.loupes[0].GetComponent<GUI_Texture_Animation>().statePointer);
 		GameHost.Wait(3.5f);
 		Assert.Equal(1.5f, inventory.loupes[0].transform.position.x);
+		// in the wide hall a hotspot with a child but no Helper gets its loupe over it, not at the edge
+		GameHost.Click("Door");
+		GameHost.Wait(3);
+		new GameObject("Lid").transform.parent = GameHost.Find("Box").transform;
+		GameHost.Console("setLoupes()");
+		Assert.All(inventory.loupes.Take(inventory.loupeCounter), l => Assert.NotEqual(0, l.transform.position.x));
 	}
 
 	[Fact]
@@ -284,8 +294,11 @@ public class PlayJobTests
 		GameHost.Click("BtnToMainMenu");
 		GameHost.Click("BtnMenuSave");
 		Assert.True(Data.wantsToMenu);
-		Play.SaveToNewSlot();
-		GameHost.Wait(1);
+		GameHost.Click(Engine.Objects().First(o => o.name.EndsWith("_Save") && o.activeInHierarchy).name);
+		GameHost.Click("BtnSaveYes");
+		// the game is on its way to the menu: space pauses no cutscene there
+		GameHost.Key("space");
+		GameHost.Wait(3);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(1, Data.aSaveGames.length);
 		Play.NoErrors();

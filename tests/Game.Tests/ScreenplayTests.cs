@@ -105,6 +105,15 @@ public class ScreenplayTests
 		GameHost.Click("WalkMesh");
 		GameHost.Wait(1);
 		Assert.Equal("-4.0, -2.0", Play.Line("player"));
+		// the player walks with her navigation agent: the script waits while the path is computed
+		Play.Run("goTo(player,p2,false,false)#set(" + v + ",walked)");
+		Assert.Equal("arrived", Var("drawerOpened"));
+		GameHost.Wait(2);
+		Assert.Equal("walked", Var("drawerOpened"));
+		// a figure that is not in the scene: nothing is blocked, the script goes on
+		Play.Run("goTo(Ghost,p1,false,false)#set(" + v + ",goesOn)");
+		Assert.Equal("goesOn", Var("drawerOpened"));
+		Assert.False(Data.MGS.blockInput);
 	}
 
 	[Fact]
@@ -211,6 +220,10 @@ public class ScreenplayTests
 		GameHost.Wait(1.2f);
 		Assert.False(Data.MGS.Player.animation.IsPlaying("talk"));
 		Assert.Equal("", Play.Line("text"));
+		// a speaker who is not in the speaker table: the subtitle shows all the same
+		Play.Run("text(Wer da?|fremder/hallo|s)");
+		Assert.Equal("Wer da?", Play.Line("text"));
+		Play.NoErrors();
 	}
 
 	[Fact]

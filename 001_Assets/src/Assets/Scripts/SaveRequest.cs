@@ -50,11 +50,11 @@ public class SaveRequest : MonoBehaviour {
 		else {
 			((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
 			MGS.BlockPlayerInput(false);
+			Data.menu=false;
+			MGS.playMode =true;
 		}
 		
 		transform.gameObject.SetActive(false);
-		Data.menu=false;
-		MGS.playMode =true;
 	}
 
 	public virtual void  Delete (){

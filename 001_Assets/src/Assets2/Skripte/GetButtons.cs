@@ -157,12 +157,12 @@ public class GetButtons : MonoBehaviour {
 				else if (Data.camMove == 2) myMask = 1 << 11;
 				else myMask = 1 << 10;
 				
-				if(Physics.Raycast(ray, out hit, 100000, myMask) && hit.collider.gameObject.layer == 10){
+				if(Physics.Raycast(ray, out hit, 100000, myMask) && ((1 << hit.collider.gameObject.layer) & myMask) != 0){
 
 					if(!guiActive){
 						if(choose2D){
 							clickObj = Get2DObject(ray);
-							InputAnalysis(hit.collider.gameObject.name);
+							if(clickObj) InputAnalysis(clickObj.name);
 						}
 						else{
 							clickObj = hit.collider.gameObject;

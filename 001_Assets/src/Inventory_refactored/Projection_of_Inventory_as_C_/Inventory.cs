@@ -488,7 +488,7 @@ public class Inventory : MonoBehaviour
 		aInv.Push(index);
 		aInvOwner.Push(player);
 		Data.aObj[index, 3] = "true";
-		aIconAdd.Push("+#" + Data.aObj[index, 2]);
+		aIconAdd.Push("+#" + index);
 		int a = getCurrentInvLength();
 		if (a > scrollWidth)
 		{
@@ -909,7 +909,7 @@ public class Inventory : MonoBehaviour
 						pos = ((MGS.Cam2D as Camera)).WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
 						float lFloat8 = 0;
 						float lFloat9 = 0;
-						if ((Data.aSceneObj[i] as GameObject).transform.childCount > 0 && (Data.aSceneObj[i] as GameObject) != MGS.Player)
+						if ((Data.aSceneObj[i] as GameObject).transform.Find("Helper") && (Data.aSceneObj[i] as GameObject) != MGS.Player)
 						{
 							GameObject objectWithHelper = Data.aSceneObj[i] as GameObject;
 							Transform manualPositionHelper = objectWithHelper.transform.Find("Helper");

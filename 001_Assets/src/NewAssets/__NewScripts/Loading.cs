@@ -75,9 +75,9 @@ public class Loading : MonoBehaviour
 		{
 			throw new System.Exception("Keine Szene namens 'Global' vorhanden!");
 		}
+		int found = 0;
 		for (int i = this.globalSceneIndex; i < count; i++)
 		{
-			int found = 0;
 			if (Data.aObj[i, 1] == "currentScene")
 			{
 				this.currentSceneIndex = i;
@@ -349,6 +349,7 @@ public class Loading : MonoBehaviour
 				str = resourceText.ReadLine();
 				dummy.Add(str);
 			}
+			resourceText.Close();
 			lines = new String[dummy.Count];
 			{
 				for (int i = 0; i < dummy.Count; i++)
@@ -398,6 +399,7 @@ public class Loading : MonoBehaviour
 				str = resourceText.ReadLine();
 				dummy.Add(str);
 			}
+			resourceText.Close();
 			lines = new String[dummy.Count];
 			int i;
 			{

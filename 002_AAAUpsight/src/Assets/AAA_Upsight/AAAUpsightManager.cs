@@ -20,7 +20,7 @@ public class AAAUpsightManager : MonoBehaviour
     public bool     isActive        = true;
         
     
-	void Start () {        	
+	void Awake () {        	
 		if (isActive)
 		{
 			requestHash = new Hashtable ();

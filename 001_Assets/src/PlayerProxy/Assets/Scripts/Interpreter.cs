@@ -1143,10 +1143,10 @@ public partial class Interpreter : MonoBehaviour
 				PlaySound("Sounds/effects/tagebucheintrag");
 				PanelInventory.showDiaryEntry();
 			}
-			else if( temp.length > 2 )
+			else
 			{
 				//Ohne Animation
-				if( Equals(temp[2], "false")) Diary.Add( UnityBuiltins.parseInt( (temp[0] as string) ), UnityBuiltins.parseInt( (temp[1] as string) ) );
+				if( temp.length > 2 && Equals(temp[2], "false")) Diary.Add( UnityBuiltins.parseInt( (temp[0] as string) ), UnityBuiltins.parseInt( (temp[1] as string) ) );
 				else //Mit Animation
 				{
 					Diary.Add( UnityBuiltins.parseInt( (temp[0] as string) ), UnityBuiltins.parseInt( (temp[1] as string) ),true );
@@ -1209,7 +1209,7 @@ public partial class Interpreter : MonoBehaviour
 		
 		Diary.Show( UnityBuiltins.parseInt( (temp[0] as string ) ) );
 		
-		if( temp.length == 0) Diary.Jump();
+		if( temp.length == 1) Diary.Jump();
 		else if( temp.length > 1 ) 
 		{
 			if( Equals( (temp[1] as string), "true" ) ) Diary.JumpToFirstPage();
@@ -1301,7 +1301,7 @@ public partial class Interpreter : MonoBehaviour
 			else ((RalleliaAction)go.GetComponent(typeof(RalleliaAction))).ActionBG(GameObject.Find(temp[1] as string).transform.position, false);
 		}
 
-		if( temp.length > 3 && Equals(temp[3], "false") ) 
+		if( go != null && temp.length > 3 && Equals(temp[3], "false") ) 
 		{
 			MGS.BlockPlayerInput(true);
 			Data.interpreterWork = false;
@@ -1472,7 +1472,7 @@ public partial class Interpreter : MonoBehaviour
 				}
 			}
 
-			if( temp.length == 3 )
+			if( go != null && temp.length == 3 )
 			{
 				if( Equals(temp[2], "false") )//Interpreter wird gestoppt
 				{
@@ -1511,7 +1511,7 @@ public partial class Interpreter : MonoBehaviour
 					timer3 = go.gameObject.animation[temp[1] as string].clip.length - 0.2f;
 				}
 			}
-			else timer1 = go.gameObject.animation[temp[1] as string].clip.length - 0.2f;
+			else if( go != null ) timer1 = go.gameObject.animation[temp[1] as string].clip.length - 0.2f;
 		}
 	}
 	
@@ -2462,8 +2462,8 @@ public partial class Interpreter : MonoBehaviour
 			negation = true;			//Setzt Negierung auf True, wenn ! da ist, wird später dann negiert
 		}
 		
-		if( Equals( s, "true" ) ) ret =  true;
-		else if( Equals( s, "false" ) ) ret =  false;
+		if( Equals( s, "true" ) ) ret =  !negation;
+		else if( Equals( s, "false" ) ) ret =  negation;
 		else if( Equals( s, "!true" ) ) ret =  false;
 		else if( Equals( s, "!false" ) ) ret =  true;
 		else
@@ -2564,7 +2564,7 @@ public partial class Interpreter : MonoBehaviour
 				if(Data.subtitles)
 				{
 					PanelInventory.hideInventory();
-					MGS.SetPanelText(seqText1,(c[scid] as Character).displayName);
+					MGS.SetPanelText(seqText1, c.ContainsKey(scid) ? (c[scid] as Character).displayName : string.Empty);
 				}
 				((DialogSystem)MGS.dialogSystem.GetComponent(typeof(DialogSystem))).Hide();
 				

@@ -68,7 +68,7 @@ public class CloseUpPositionswechselFrei : MonoBehaviour
 		for (var i=0; i < 4;i++){
 			sum = 0;
 			for (var j=3; j > -1;j--)
-				sum += table[i,j];
+				sum += table[3-j,j];
 			if (sum != 10)
 				return false;
 		}

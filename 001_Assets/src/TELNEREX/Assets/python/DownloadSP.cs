@@ -23,7 +23,8 @@ public class DownloadSP : MonoBehaviour
 	public virtual  IEnumerator  OnMouseUp (){
 		w = new WWW(url);
         yield return w;
-        DownloadFile ();
+        if (w.error == null)
+        	DownloadFile ();
 	}
 	
 	public virtual  void  DownloadFile (){

@@ -63,7 +63,7 @@ public class RalleliaAction : MonoBehaviour
 	{
 		if (!walking) return;
 		NavMeshAgent agent = Agent();
-		if (agent) { if (agent.hasPath) return; }
+		if (agent) { if (agent.hasPath || agent.pathPending) return; }
 		else
 		{
 			transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);

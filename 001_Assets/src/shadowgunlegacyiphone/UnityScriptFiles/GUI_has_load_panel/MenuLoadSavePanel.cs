@@ -84,7 +84,7 @@ public class MenuLoadSavePanel : MonoBehaviour
 		scrollIndex = 0;
 		Scroll(0);
 		GetSaveGames();
-		if (testArray.length > 5)
+		if (Data.aSaveGames.length > 5)
 		{
 			isScrollable = true;
 		}

@@ -68,7 +68,7 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 		{
 			int percent = (int)(downloadWWW.progress * 100);
 			progressPanel.text = progressText + " " + percent + "%";
-			if (downloadWWW.isDone && !(downloadWWW.progress <= 0.99f))
+			if (downloadWWW.isDone && downloadWWW.error == null && !(downloadWWW.progress <= 0.99f))
 			{
 				DownloadComplete();
 			}
