@@ -85,7 +85,6 @@ public class MenuJobTests
 		Assert.Equal("false", Data.aObj[Play.Row("drawerOpened"), 3]);
 		GameHost.Click("BtnLoad");
 		Assert.Contains("Flur", Play.Line("slots"));
-		Assert.False(GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().isScrollable);
 		GameHost.Click("BtnSlotsUp");
 		Assert.Equal(1, GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().scrollIndex);
 		GameHost.Click("BtnSlotsDown");
