@@ -1470,10 +1470,10 @@ public class MainGameScript : MonoBehaviour
 			touchButtonsSet = true;
 			getTouchClick = true;
 
-			touchCenter = (saveTouchedObject as GameObject).renderer.bounds.center;
+			touchCenter = saveTouchedObject.renderer.bounds.center;
 
-			if ((((saveTouchedObject as GameObject).transform.Find("Helper"))))
-				touchCenter = ((saveTouchedObject as GameObject).transform.Find("Helper")).renderer.bounds.center;
+			if (saveTouchedObject.transform.Find("Helper"))
+				touchCenter = saveTouchedObject.transform.Find("Helper").renderer.bounds.center;
 			
 			touchOffset = new Vector3(hit.point.x - touchCenter.x, hit.point.y - touchCenter.y, hit.point.z - touchCenter.z);
 			
@@ -1650,10 +1650,10 @@ public class MainGameScript : MonoBehaviour
 				touchCam = InterfaceCam;
 			}
 			
-			touchCenter = (saveTouchedObject as GameObject).renderer.bounds.center;
+			touchCenter = saveTouchedObject.renderer.bounds.center;
 			
-			if ((((saveTouchedObject as GameObject).transform.Find("Helper"))))
-				touchCenter = ((saveTouchedObject as GameObject).transform.Find("Helper")).renderer.bounds.center;
+			if (saveTouchedObject.transform.Find("Helper"))
+				touchCenter = saveTouchedObject.transform.Find("Helper").renderer.bounds.center;
 			
 			touchScreenCoords = touchCam.WorldToViewportPoint(new Vector3(touchCenter.x + touchOffset.x, touchCenter.y + touchOffset.y, touchOffset.z));
 
@@ -2057,15 +2057,15 @@ public class MainGameScript : MonoBehaviour
 
         if (!TabletTouchControl)
         {
-            GuiCursor.guiTexture.texture = (Texture)textureLibrary.cursors[0];
+            GuiCursor.guiTexture.texture = textureLibrary.cursors[0];
 
             if (cursorStateGUI > -1)
             {
-                GuiCursor.guiTexture.texture = (Texture)textureLibrary.cursors[cursorStateGUI];
+                GuiCursor.guiTexture.texture = textureLibrary.cursors[cursorStateGUI];
             }
             else if (cursorStateScene > -1)
             {
-                GuiCursor.guiTexture.texture = (Texture)textureLibrary.cursors[cursorStateScene];
+                GuiCursor.guiTexture.texture = textureLibrary.cursors[cursorStateScene];
             }
         }
         else
@@ -2652,11 +2652,11 @@ public class MainGameScript : MonoBehaviour
 
     public virtual void SavePlayerInfos()
     {
-        (PlayerPositions[currentPlayerIndex] as Transform).localPosition = new Vector3(Player.transform.localPosition.x,
+        PlayerPositions[currentPlayerIndex].localPosition = new Vector3(Player.transform.localPosition.x,
                                                                                         Player.transform.localPosition.y,
                                                                                         Player.transform.localPosition.
                                                                                             z);
-        (PlayerPositions[currentPlayerIndex] as Transform).localEulerAngles = new Vector3(
+        PlayerPositions[currentPlayerIndex].localEulerAngles = new Vector3(
             Player.transform.localEulerAngles.x, Player.transform.localEulerAngles.y, Player.transform.localEulerAngles.z);
         PlayerScenes[currentPlayerIndex] = Data.currentSceneIndex;
     }
@@ -2766,7 +2766,7 @@ public class MainGameScript : MonoBehaviour
 		
 	   	currentPlayerIndex = (Int32.Parse(parts[4]));
 	   	Data.activeSwitchButton = int.Parse(parts[5]);
-	   	((MenuDiaryPanel)((GameObject) Diary).GetComponent(typeof (MenuDiaryPanel))).Load(parts[6]);
+	   	((MenuDiaryPanel)Diary.GetComponent(typeof (MenuDiaryPanel))).Load(parts[6]);
 	   	LoadCharacters(parts[7]);
 		print(parts[7]);
 	   	Data.setPlayerPosition = true;
@@ -2776,18 +2776,18 @@ public class MainGameScript : MonoBehaviour
 	    for (int i = 0; i < unPacked.Length - 1; i++)
        	if (i<aObj.Length)
 		{
-           	string[] _unPacked = (unPacked[i] as string).Split(',');
-            aObj[i,3] = _unPacked[0] as string;
-            aObj[i,8] = _unPacked[1] as string;
-            aObj[i,9] = _unPacked[2] as string;
-            aObj[i,10] = _unPacked[3] as string;
+           	string[] _unPacked = unPacked[i].Split(',');
+            aObj[i,3] = _unPacked[0];
+            aObj[i,8] = _unPacked[1];
+            aObj[i,9] = _unPacked[2];
+            aObj[i,10] = _unPacked[3];
         }
 
 	   	String levelName = zero.ToString();
 
         if (Data.aObj[Data.timersArray,3] != "false")
         {
-            UnityScript.Lang.Array timers = (UnityScript.Lang.Array)(System.Array)(Data.aObj[Data.timersArray, 3].Split('$'));
+            UnityScript.Lang.Array timers = (UnityScript.Lang.Array)Data.aObj[Data.timersArray, 3].Split('$');
             
             Data.timersActive = true;
             for (Int32 t = 0; t < timers.length / 2; t++)
@@ -2837,7 +2837,7 @@ public class MainGameScript : MonoBehaviour
 
         currentPlayerIndex = (Int32.Parse(parts[4]));
         Data.activeSwitchButton = int.Parse(parts[5]);
-        ((MenuDiaryPanel)((GameObject)Diary).GetComponent(typeof(MenuDiaryPanel))).Load(parts[6]);
+        ((MenuDiaryPanel)Diary.GetComponent(typeof(MenuDiaryPanel))).Load(parts[6]);
         LoadCharacters(parts[7]);
         print(parts[7]);
         Data.setPlayerPosition = true;
@@ -2847,17 +2847,17 @@ public class MainGameScript : MonoBehaviour
         for (int i = 0; i < unPacked.Length; i++)
             if (i < aObj.Length)
             {
-                string[] _unPacked = (unPacked[i]as string).Split(',');
-                aObj[i, 3] = _unPacked[0] as string;
-                aObj[i, 8] = _unPacked[1] as string;
-                aObj[i, 9] = _unPacked[2] as string;
-                aObj[i, 10] = _unPacked[3] as string;
+                string[] _unPacked = unPacked[i].Split(',');
+                aObj[i, 3] = _unPacked[0];
+                aObj[i, 8] = _unPacked[1];
+                aObj[i, 9] = _unPacked[2];
+                aObj[i, 10] = _unPacked[3];
             }
         string levelName = zero.ToString();
 
         if (Data.aObj[Data.timersArray, 3] != "false")
         {
-            UnityScript.Lang.Array timers = (UnityScript.Lang.Array)(System.Array)(Data.aObj[Data.timersArray, 3].Split('$'));
+            UnityScript.Lang.Array timers = (UnityScript.Lang.Array)Data.aObj[Data.timersArray, 3].Split('$');
 
             Data.timersActive = true;
             for (Int32 t = 0; t < timers.length/2; t++)

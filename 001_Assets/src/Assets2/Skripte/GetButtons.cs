@@ -344,20 +344,20 @@ public class GetButtons : MonoBehaviour {
 		textPos.z = 2.1f;
 		goText.transform.position = textPos;
 		
-		var words = (ar[0] as string).Split(" "[0]);
+		var words = ar[0].Split(" "[0]);
 		var txt1 = string.Empty;
 		var txtZw = string.Empty;
 		var txt2 = string.Empty;
 		
 		for(var i=0; i < words.Length;i++){
 			
-			txt1 = txt1 +  (words[i] as string) + " ";
+			txt1 = txt1 +  words[i] + " ";
 			goText.guiText.text = txt1;
 			rect = goText.guiText.GetScreenRect();
 			
 			if(rect.width > Screen.width){
 				txt2 = txt2 + txtZw + "\n";
-				txt1 = (words[i] as string) + " ";
+				txt1 = words[i] + " ";
 			}
 			
 			txtZw = txt1;
@@ -374,7 +374,7 @@ public class GetButtons : MonoBehaviour {
 		
 		
 		if(ar.Length > 1){
-			aClip = Resources.Load(ar[1] as string) as AudioClip;
+			aClip = Resources.Load(ar[1]) as AudioClip;
 			
 			if(aClip != null){
 				aSource.clip = aClip;
@@ -384,12 +384,12 @@ public class GetButtons : MonoBehaviour {
 			}
 			else{
 				print(ar[1] + " nicht gefunden!");
-				timer2 = TextTime(ar[0] as string);
+				timer2 = TextTime(ar[0]);
 				timer1 = -1;
 			}
 		}
 		else {
-			timer2 = TextTime(ar[0] as string);
+			timer2 = TextTime(ar[0]);
 			timer1 = -1;
 		}
 	}
@@ -428,7 +428,7 @@ public class GetButtons : MonoBehaviour {
 	
 	public virtual void InvOnInterpreter(){
 		InvOn();
-		kombiName = Data.aObj[index,2] as string;
+		kombiName = Data.aObj[index,2];
 		mode = 8;
 	}
 	

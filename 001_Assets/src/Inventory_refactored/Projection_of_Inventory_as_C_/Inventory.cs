@@ -306,7 +306,7 @@ public class Inventory : MonoBehaviour
 		{
 			scrollWidth = (int)Mathf.Round((invWidth - 400 * Data.scaleFactor) / (invIconOffset * Data.scaleFactor));
 		}
-		if (!((float)loupeTimer <= -1))
+		if (!(loupeTimer <= -1))
 		{
 			if (MGS.sceneIsScrollable)
 			{
@@ -348,17 +348,17 @@ public class Inventory : MonoBehaviour
 		iconOnMouse.transform.position = lVar6;
 		if (Data.curIconOnMouse == -1)
 		{
-			iconOnMouse.GetComponent<GUITexture>().texture = iconEmpty as Texture;
+			iconOnMouse.GetComponent<GUITexture>().texture = iconEmpty;
 		}
 		else if (aIconsTable.ContainsKey(Data.curIconOnMouse.ToString()))
 		{
-			iconOnMouse.GetComponent<GUITexture>().texture = (aIconsTable[Data.curIconOnMouse.ToString()] as Texture2D) as Texture;
+			iconOnMouse.GetComponent<GUITexture>().texture = aIconsTable[Data.curIconOnMouse.ToString()];
 		}
 		if (!(timer1 <= 0))
 		{
 			timer1 = timer1 - Time.deltaTime;
 		}
-		else if (!((float)timer1 <= -1))
+		else if (!(timer1 <= -1))
 		{
 			timer1 = -1;
 			TimerAction1();
@@ -397,7 +397,7 @@ public class Inventory : MonoBehaviour
 			}
 			else if (aIconsTable.ContainsKey(lvar3))
 			{
-				iconAddIcon.GetComponent<GUITexture>().texture = (aIconsTable[lvar3] as Texture2D) as Texture;
+				iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[lvar3];
 				lvar4 = true;
 			}
 			if (lvar4)
@@ -694,7 +694,7 @@ public class Inventory : MonoBehaviour
 				{
 					aIconsTable[aPlayerOwnedInvObj[i].ToString()] = Resources.Load("Inventory/" + Data.aObj[RuntimeServices.UnboxInt32(aPlayerOwnedInvObj[i]), 2]) as Texture2D;
 				}
-				icon.GetComponent<GUITexture>().texture = aIconsTable[aPlayerOwnedInvObj[i].ToString()] as Texture;
+				icon.GetComponent<GUITexture>().texture = aIconsTable[aPlayerOwnedInvObj[i].ToString()];
 				icon.name = "!" + aPlayerOwnedInvObj[i];
 				aInventory.Push(icon);
 				lFloat15 = lFloat15 + invIconOffset * Data.scaleFactor;
@@ -789,7 +789,7 @@ public class Inventory : MonoBehaviour
 					{
 						if ((Data.camMove == 2 && (Data.aSceneObj[i] as GameObject).layer == 11) || (Data.camMove != 2 && (Data.aSceneObj[i] as GameObject).layer == 10 || (Data.viewActive && (Data.aSceneObj[i] as GameObject).layer == 9)))
 						{
-							pos = ((MGS.Cam2D as Camera)).WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
+							pos = MGS.Cam2D.WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
 							if (Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 3] == "true" || Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 3] == "hide")
 							{
 								float lFloat0 = 0;
@@ -805,13 +805,13 @@ public class Inventory : MonoBehaviour
 										{
 											manualPositionHelper.gameObject.AddComponent(typeof(MeshRenderer));
 											print("Helper für Objekt " + Data.aSceneObj[i] + " benötigt Renderer Component!");
-											normalized = (MGS.Cam2D as Camera).WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
+											normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
 											lFloat0 = normalized.y;
 											lFloat1 = normalized.x;
 										}
 										else if (manualPositionHelper != null)
 										{
-											normalized = (MGS.Cam2D as Camera).WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
+											normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
 											lFloat0 = normalized.y;
 											lFloat1 = normalized.x;
 										}
@@ -819,8 +819,8 @@ public class Inventory : MonoBehaviour
 									}
 									else
 									{
-										float lFloat2 = 0.5f + (MGS.Cam2D as Camera).GetComponent<Camera>().rect.y;
-										float lFloat3 = 1 - (MGS.Cam2D as Camera).GetComponent<Camera>().rect.height;
+										float lFloat2 = 0.5f + MGS.Cam2D.GetComponent<Camera>().rect.y;
+										float lFloat3 = 1 - MGS.Cam2D.GetComponent<Camera>().rect.height;
 										lFloat0 = pos.y + (lFloat2 - pos.y) * lFloat3;
 										lFloat1 = pos.x;
 									}
@@ -861,21 +861,21 @@ public class Inventory : MonoBehaviour
 									{
 										manualPositionHelper.gameObject.AddComponent(typeof(MeshRenderer));
 										print("Helper für Objekt " + Data.aSceneObj[i] + " benötigt Renderer Component!");
-										normalized = (cam3d as Camera).WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
+										normalized = cam3d.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
 										lFloat4 = normalized.y;
 										lFloat5 = normalized.x;
 									}
 									else if (manualPositionHelper != null)
 									{
-										normalized = (cam3d as Camera).WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
+										normalized = cam3d.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
 										lFloat4 = normalized.y;
 										lFloat5 = normalized.x;
 									}
 								}
 								else
 								{
-									float lFloat6 = 0.5f + (cam3d as Camera).GetComponent<Camera>().rect.y;
-									float lFloat7 = 1 - (cam3d as Camera).GetComponent<Camera>().rect.height;
+									float lFloat6 = 0.5f + cam3d.GetComponent<Camera>().rect.y;
+									float lFloat7 = 1 - cam3d.GetComponent<Camera>().rect.height;
 									lFloat4 = pos.y + (lFloat6 - pos.y) * lFloat7;
 									lFloat5 = pos.x;
 								}
@@ -906,7 +906,7 @@ public class Inventory : MonoBehaviour
 				{
 					if (UnityBuiltins.parseInt(Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 0]) != 1)
 					{
-						pos = ((MGS.Cam2D as Camera)).WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
+						pos = MGS.Cam2D.WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
 						float lFloat8 = 0;
 						float lFloat9 = 0;
 						if ((Data.aSceneObj[i] as GameObject).transform.Find("Helper") && (Data.aSceneObj[i] as GameObject) != MGS.Player)
@@ -917,13 +917,13 @@ public class Inventory : MonoBehaviour
 							{
 								print("Helper für Objekt " + Data.aSceneObj[i] + " benˆtigt Renderer Component!");
 								manualPositionHelper.gameObject.AddComponent(typeof(MeshRenderer));
-								Vector3 normalized = (MGS.Cam2D as Camera).WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
+								Vector3 normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
 								lFloat8 = normalized.y;
 								lFloat9 = normalized.x;
 							}
 							else if (manualPositionHelper != null)
 							{
-								Vector3 normalized = (MGS.Cam2D as Camera).WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
+								Vector3 normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
 								lFloat8 = normalized.y;
 								lFloat9 = normalized.x;
 							}
@@ -931,8 +931,8 @@ public class Inventory : MonoBehaviour
 						}
 						else
 						{
-							float lFloat10 = 0.5f + (MGS.Cam2D as Camera).GetComponent<Camera>().rect.y;
-							float lFloat11 = 1 - (MGS.Cam2D as Camera).GetComponent<Camera>().rect.height;
+							float lFloat10 = 0.5f + MGS.Cam2D.GetComponent<Camera>().rect.y;
+							float lFloat11 = 1 - MGS.Cam2D.GetComponent<Camera>().rect.height;
 							lFloat8 = pos.y + (lFloat10 - pos.y) * lFloat11;
 							lFloat9 = pos.x;
 						}
@@ -1126,21 +1126,21 @@ public class Inventory : MonoBehaviour
 			aInv = new Array();
 			for (int i = 0; i < result.Length; i = i + 1)
 			{
-				aInv.Push(UnityBuiltins.parseInt(result[i] as string));
-				if (aIconsTable.ContainsKey(result[i] as string))
+				aInv.Push(UnityBuiltins.parseInt(result[i]));
+				if (aIconsTable.ContainsKey(result[i]))
 				{
-					aIconsTable[result[i] as string] = Resources.Load("Inventory/" + Data.aObj[UnityBuiltins.parseInt(result[i] as string), 2]) as Texture2D;
+					aIconsTable[result[i]] = Resources.Load("Inventory/" + Data.aObj[UnityBuiltins.parseInt(result[i]), 2]) as Texture2D;
 				}
 				else
 				{
-					aIconsTable[result[i] as string] = Resources.Load("Inventory/" + Data.aObj[UnityBuiltins.parseInt(result[i] as string), 2]) as Texture2D;
+					aIconsTable[result[i]] = Resources.Load("Inventory/" + Data.aObj[UnityBuiltins.parseInt(result[i]), 2]) as Texture2D;
 				}
 			}
 			result = owner.Split(","[0]);
 			aInvOwner = new Array();
 			for (int i = 0; i < result.Length; i = i + 1)
 			{
-				aInvOwner.Push(UnityBuiltins.parseInt(result[i] as string));
+				aInvOwner.Push(UnityBuiltins.parseInt(result[i]));
 			}
 		}
 		else

@@ -33,7 +33,7 @@ public class LoadMainMenu : MonoBehaviour
 		{
 			if( Data.GameProgressArray[i + 1] )
 			{
-				( ( GameObject )ButtonsArray[i] ).SetActive( true );
+				ButtonsArray[i].SetActive( true );
 				if( i == 0 )
 				{
 					cinemaButton.SetActive( true );
@@ -42,7 +42,7 @@ public class LoadMainMenu : MonoBehaviour
 			}
 			else
 			{
-				( ( GameObject )ButtonsArray[i] ).SetActive( false );
+				ButtonsArray[i].SetActive( false );
 			}
 		}
 		if( Data.cinema )
@@ -58,7 +58,7 @@ public class LoadMainMenu : MonoBehaviour
 		if( Data.wantsToMenu )
 		{
 			Data.wantsToMenu = false;
-			Array.Copy( ( Array )Data.aObjBackUp, ( Array )Data.aObj, Data.aObjBackUp.Length );
+			Array.Copy( Data.aObjBackUp, Data.aObj, Data.aObjBackUp.Length );
 			inventory.ClearInvReal( );
 			diaryPanel.CleanDiary( );
 			Data.activeSwitchButton = -1;

@@ -110,7 +110,7 @@ public class Loading : MonoBehaviour
 	public virtual void SetLoadTimer( string _loadInfo )
 	{
 		this.loadInfo = _loadInfo;
-		this.timerToLoad = (float)this.loadingWaitTime;
+		this.timerToLoad = this.loadingWaitTime;
 	}
 	
 	public virtual void Update()
@@ -121,7 +121,7 @@ public class Loading : MonoBehaviour
 		else
 		{
 			Data.MGS.blockInput = true;
-			this.timerToLoad -= (float)Time.deltaTime;
+			this.timerToLoad -= Time.deltaTime;
 			if (this.timerToLoad >= 0)
 			{
 			}
@@ -132,7 +132,7 @@ public class Loading : MonoBehaviour
 		}
 		if (this.renderer.enabled)
 		{
-			( ( Component )this ).transform.Rotate( Vector3.down * Time.deltaTime * ( float )( -100 ) );
+			this.transform.Rotate( Vector3.down * Time.deltaTime * -100 );
 		}
 	}
 	
@@ -265,8 +265,8 @@ public class Loading : MonoBehaviour
 		{
 			if (!this.MGS.sceneIsCloseUp)
 			{
-				(this.MGS.Player as GameObject).transform.localEulerAngles = this.MGS.PlayerPositions[this.MGS.currentPlayerIndex].localEulerAngles;
-				(this.MGS.Player as GameObject).transform.localPosition = this.MGS.PlayerPositions[this.MGS.currentPlayerIndex].localPosition;
+				this.MGS.Player.transform.localEulerAngles = this.MGS.PlayerPositions[this.MGS.currentPlayerIndex].localEulerAngles;
+				this.MGS.Player.transform.localPosition = this.MGS.PlayerPositions[this.MGS.currentPlayerIndex].localPosition;
 				this.MGS.ScrollJumpToPlayer();
 				((Interpreter)GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter))).Set(this.MGS.Player.name + ",false");
 			}
@@ -334,8 +334,8 @@ public class Loading : MonoBehaviour
 	
 	public virtual void LoadData()
 	{
-		string info = Application.dataPath.Substring(0, (int)((Application.dataPath.Length - 5)));
-		info = info.Substring(0, (int)info.LastIndexOf("/"));
+		string info = Application.dataPath.Substring(0, (Application.dataPath.Length - 5));
+		info = info.Substring(0, info.LastIndexOf("/"));
 		String text = null;
 		String[] lines = null;
 		if (File.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(info, "/Documents/screenplayUpdate.txt")))
@@ -362,11 +362,11 @@ public class Loading : MonoBehaviour
 		else
 		{
 			myTextFile = ((TextAsset)Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Screenplays/", "screenplay"), typeof(TextAsset)));
-			text = ((string)System.Text.Encoding.UTF8.GetString(myTextFile.bytes));
+			text = System.Text.Encoding.UTF8.GetString(myTextFile.bytes);
 			lines = ((String[])text.Split("\n" [0]));
 			print("Aus Resources geladen");
 		}
-		Data.aDirectory = ((String[])lines[(int)0].Split(","[0]));
+		Data.aDirectory = ((String[])lines[0].Split(","[0]));
 		Data.aObj = (string[,])(System.Array.CreateInstance(typeof(string), new int[]{lines.Length, 16}));
 		Data.aObjBackUp = (string[,])(System.Array.CreateInstance(typeof(string), new int[]{lines.Length, 16}));
 		{
@@ -376,7 +376,7 @@ public class Loading : MonoBehaviour
 				{
 					for (int j = 0; j < temp.Length; j++)
 					{
-						Data.aObj[(int)(i - 1) , (int)j] = temp[j];
+						Data.aObj[i - 1, j] = temp[j];
 					}
 				}
 			}
@@ -385,8 +385,8 @@ public class Loading : MonoBehaviour
 	
 	public virtual void UpdateScreenplay()
 	{
-		string info = Application.dataPath.Substring(0, (int)((Application.dataPath.Length - 5)));
-		info = info.Substring(0, (int)info.LastIndexOf("/"));
+		string info = Application.dataPath.Substring(0, (Application.dataPath.Length - 5));
+		info = info.Substring(0, info.LastIndexOf("/"));
 		if (File.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(info, "/Documents/screenplayUpdate.txt")))
 		{
 			String[] lines = null;
@@ -409,18 +409,18 @@ public class Loading : MonoBehaviour
 				}
 			}
 			String[,] obj = (string[,])(System.Array.CreateInstance(typeof(string), new int[]{lines.Length, 16}));
-			int j1 = (int)1;
+			int j1 = 1;
 			while (j1 < lines.Length)
 			{
 				String[] temp = lines[j1].Split("\t" [0]);
 				{
 					for (int j = 0; j < temp.Length; j++)
 					{
-						obj[(int)(j1 - 1) , (int)j] = temp[j];
+						obj[j1 - 1, j] = temp[j];
 					}
 				}
-				Data.aObj[(int)(j1 - 1) , (int)11] = obj[(int)(j1 - 1) , (int)11];
-				Data.aObj[(int)(j1 - 1) , (int)13] = obj[(int)(j1 - 1) , (int)13];
+				Data.aObj[j1 - 1, 11] = obj[j1 - 1, 11];
+				Data.aObj[j1 - 1, 13] = obj[j1 - 1, 13];
 				j1++;
 			}
 			System.Array.Copy(obj, Data.aObjBackUp, obj.Length);
@@ -431,10 +431,10 @@ public class Loading : MonoBehaviour
 	{
 		SpeakerColors dummy = ( ( SpeakerColors )GameObject.Find( "Main" ).GetComponent( typeof( SpeakerColors ) ) );
 		{
-			for (int i = (int)this.globalSceneIndex + 1; i < this.objLength; i += 1)
+			for (int i = this.globalSceneIndex + 1; i < this.objLength; i += 1)
 			{
-				this.go = ((GameObject)GameObject.Find(Data.aObj[i, (int)1]));
-				if (UnityBuiltins.parseInt(Data.aObj[i, (int)0]) == 0)
+				this.go = GameObject.Find(Data.aObj[i, 1]);
+				if (UnityBuiltins.parseInt(Data.aObj[i, 0]) == 0)
 				{
 					i = this.objLength + 1;
 					break;
@@ -447,28 +447,28 @@ public class Loading : MonoBehaviour
 					Data.aSceneIndex.Push(i);
 					if (this.go.layer != 15)
 					{
-						if (Data.aObj[i, (int)3] == "true")
+						if (Data.aObj[i, 3] == "true")
 						{
 							this.go.gameObject.collider.enabled = true;
 							this.go.gameObject.renderer.enabled = true;
 						}
 						else
 						{
-							if (Data.aObj[i, (int)3] == "false")
+							if (Data.aObj[i, 3] == "false")
 							{
 								this.go.gameObject.collider.enabled = false;
 								this.go.gameObject.renderer.enabled = false;
 							}
 							else
 							{
-								if (Data.aObj[i, (int)3] == "show")
+								if (Data.aObj[i, 3] == "show")
 								{
 									this.go.gameObject.collider.enabled = false;
 									this.go.gameObject.renderer.enabled = true;
 								}
 								else
 								{
-									if (Data.aObj[i, (int)3] == "hide")
+									if (Data.aObj[i, 3] == "hide")
 									{
 										this.go.gameObject.collider.enabled = true;
 										this.go.gameObject.renderer.enabled = false;

@@ -477,7 +477,7 @@ public partial class Interpreter : MonoBehaviour
 		help = para.Split((" "[0]));
 		para = help.join("");
 		
-		if( (para as string) == "true" ) ((RalleliaAction)MGS.Player.GetComponent(typeof(RalleliaAction))).dontMove = true;
+		if( para == "true" ) ((RalleliaAction)MGS.Player.GetComponent(typeof(RalleliaAction))).dontMove = true;
 		else ((RalleliaAction)MGS.Player.GetComponent(typeof(RalleliaAction))).dontMove = false;
 	}
 	
@@ -540,7 +540,7 @@ public partial class Interpreter : MonoBehaviour
 		
 		string[] temp = para.Split((","[0]));
 		
-		MGS.PlayerScenes[ UnityBuiltins.parseInt( temp[0] as string ) ] = UnityBuiltins.parseInt( temp[1] as string );
+		MGS.PlayerScenes[ UnityBuiltins.parseInt( temp[0] ) ] = UnityBuiltins.parseInt( temp[1] );
 	}
 	
 	public virtual void SetSafeMGArray(string para)
@@ -689,8 +689,8 @@ public partial class Interpreter : MonoBehaviour
 							
 			if( go != null ) 
 			{//an/aus
-				if( Equals(temp[1], "true") ) ((Light) go.gameObject.light ).enabled = true;
-				else ((Light)go.gameObject.light).enabled = false;
+				if( Equals(temp[1], "true") ) go.gameObject.light.enabled = true;
+				else go.gameObject.light.enabled = false;
 			}			
  			else throw (new System.Exception("Licht " + temp[0] + " in Szene " + Data.aObj[Data.currentSceneIndex, 1] + " !"));
 		}
@@ -1694,9 +1694,9 @@ public partial class Interpreter : MonoBehaviour
 		
 		MGS.PlayerScenes[UnityBuiltins.parseInt(help[0] as string)] = UnityBuiltins.parseInt(help[1] as string);
 		
-		(MGS.PlayerPositions[UnityBuiltins.parseInt(help[0] as string)] as Transform).localPosition = new Vector3( UnityBuiltins.parseFloat(help[2] as string), UnityBuiltins.parseFloat(help[3] as string), UnityBuiltins.parseFloat(help[4] as string) );
+		MGS.PlayerPositions[UnityBuiltins.parseInt(help[0] as string)].localPosition = new Vector3( UnityBuiltins.parseFloat(help[2] as string), UnityBuiltins.parseFloat(help[3] as string), UnityBuiltins.parseFloat(help[4] as string) );
 		
-		(MGS.PlayerPositions[UnityBuiltins.parseInt(help[0] as string)] as Transform).localEulerAngles = new Vector3( UnityBuiltins.parseFloat(help[5] as string), UnityBuiltins.parseFloat(help[6] as string), UnityBuiltins.parseFloat(help[7] as string) );
+		MGS.PlayerPositions[UnityBuiltins.parseInt(help[0] as string)].localEulerAngles = new Vector3( UnityBuiltins.parseFloat(help[5] as string), UnityBuiltins.parseFloat(help[6] as string), UnityBuiltins.parseFloat(help[7] as string) );
 	}
 	
 	//--------------------------------------------------------
@@ -1904,8 +1904,8 @@ public partial class Interpreter : MonoBehaviour
 		help = para.Split((")"[0]));
 		para = help.join("");
 						
-		if((para as string).Trim() == "1") atmo1.Stop();	
-		else if((para as string).Trim() == "2")	atmo2.Stop();
+		if(para.Trim() == "1") atmo1.Stop();
+		else if(para.Trim() == "2")	atmo2.Stop();
 		else
 		{
 			atmo1.Stop();
@@ -1939,8 +1939,8 @@ public partial class Interpreter : MonoBehaviour
 				
 		string[] temp = para.Split((","[0]));
 		
-		if( temp.Length > 1 && (temp[1] as string) == "false" ) Data.GameProgressArray[UnityBuiltins.parseInt(temp[0] as string)] = false;
-		else Data.GameProgressArray[UnityBuiltins.parseInt(temp[0] as string)] = true;
+		if( temp.Length > 1 && temp[1] == "false" ) Data.GameProgressArray[UnityBuiltins.parseInt(temp[0])] = false;
+		else Data.GameProgressArray[UnityBuiltins.parseInt(temp[0])] = true;
 		
 		Data.SaveGameProperties();
 	}
@@ -2001,10 +2001,10 @@ public partial class Interpreter : MonoBehaviour
 	
 	public virtual void CloseupBack()
 	{
-		((Camera)Data.aCams[Data.curCam]).enabled = false;
+		Data.aCams[Data.curCam].enabled = false;
 		Data.curCam = Data.curCamSave;
 		Data.camMove = Data.camMoveSave;
-		((Camera)Data.aCams[Data.curCam]).enabled = true;
+		Data.aCams[Data.curCam].enabled = true;
 		
 	}
 	
@@ -2021,12 +2021,12 @@ public partial class Interpreter : MonoBehaviour
 		Data.curCamSave = Data.curCam;
 		Data.camMoveSave = Data.camMove;
 		
-		((Camera)Data.aCams[Data.curCam]).enabled = false;
+		Data.aCams[Data.curCam].enabled = false;
 		Data.curCam = UnityBuiltins.parseInt(para);
-		((Camera)Data.aCams[Data.curCam]).enabled = true;
+		Data.aCams[Data.curCam].enabled = true;
 		
-		Data.camRot.x = ((Camera)Data.aCams[Data.curCam]).transform.localEulerAngles.x;
-		Data.camRot.y = ((Camera)Data.aCams[Data.curCam]).transform.localEulerAngles.y;
+		Data.camRot.x = Data.aCams[Data.curCam].transform.localEulerAngles.x;
+		Data.camRot.y = Data.aCams[Data.curCam].transform.localEulerAngles.y;
 	}
 	
 	public virtual void SetCamMove(string para)
@@ -2113,39 +2113,39 @@ public partial class Interpreter : MonoBehaviour
 				
 			if( statement == "guiShow" )//aktiviert die Anzeige des Images eines Nodbjektes
 			{
-				((GUITexture)go.guiTexture).enabled = true;
+				go.guiTexture.enabled = true;
 			}
 			else if( statement == "guiHide" )//deaktiviert die Anzeige des Images eines Nodbjektes
 			{
-				((GUITexture)go.guiTexture).enabled = false;
+				go.guiTexture.enabled = false;
 			}
 			else if(statement == "deactivate") go.SetActive(false);
 			else if( statement == "true" ) 
 			{//macht das GameObjekt Sichtbar & Klickbar
 				go.SetActive(true);
 				
-				((Renderer)go.gameObject.renderer).enabled = true;
+				go.gameObject.renderer.enabled = true;
 				go.gameObject.collider.enabled = true;
 			}
 			else if( statement == "false" ) 
 			{//macht das Gameobject unsichtbar & nicht klickbar
 				go.SetActive(true);
 				
-				((Renderer)go.gameObject.renderer).enabled = false;
+				go.gameObject.renderer.enabled = false;
 				go.gameObject.collider.enabled = false;
 			}
 			else if( statement == "show" ) 
 			{//macht das Gameobject nur sichtbar
 				go.SetActive(true);
 				
-				((Renderer)go.gameObject.renderer).enabled = true;
+				go.gameObject.renderer.enabled = true;
 				go.gameObject.collider.enabled = false;
 			}
 			else if( statement == "hide" ) 
 			{//macht das Gameobject nur unsichtbar
 				go.SetActive(true);
 				
-				((Renderer)go.gameObject.renderer).enabled = false;
+				go.gameObject.renderer.enabled = false;
 				go.gameObject.collider.enabled = true;
 
 			}
@@ -2227,7 +2227,7 @@ public partial class Interpreter : MonoBehaviour
 
 		PanelInventory.SubObj( index );
 		PanelInventory.SubObj( indUnder );
-		int returner = UnityBuiltins.parseInt(para as string);
+		int returner = UnityBuiltins.parseInt(para);
 		
 		if( returner > -1 )
 		{
@@ -2305,7 +2305,7 @@ public partial class Interpreter : MonoBehaviour
 		}
 		else 
 		{
-			PanelInventory.ClearInvReal( UnityBuiltins.parseInt(para as string) );
+			PanelInventory.ClearInvReal( UnityBuiltins.parseInt(para) );
 		}
 	}
 	
@@ -2503,7 +2503,7 @@ public partial class Interpreter : MonoBehaviour
 		{
 			for(int i1 = 0; i1 < sequence.Length; i1++)
 			{
-				seqText = seqText + ((sequence[i1] as string) + " ");
+				seqText = seqText + (sequence[i1] + " ");
 				goText.guiText.text = seqText;
 				
 				rect       = goText.guiText.GetScreenRect();
@@ -2511,7 +2511,7 @@ public partial class Interpreter : MonoBehaviour
 				if (rect.width > (Screen.height*(4f/3f)))
 				{
 				seqText1 = seqText1 + seqText2 + '\n';
-				seqText = (sequence[i1] as string)+ " ";
+				seqText = sequence[i1]+ " ";
 				}
 					
 				seqText2 = seqText;
@@ -2575,7 +2575,7 @@ public partial class Interpreter : MonoBehaviour
 					print(scid + " spricht!");
 					goText.guiText.fontStyle = FontStyle.Normal;
 					
-					if( c.ContainsKey( (object)scid ) ) 
+					if( c.ContainsKey(scid) )
 					{
 						print(scid);
 						speakingCharacter = null;
