@@ -268,12 +268,11 @@ public class Inventory : MonoBehaviour
 		while (iter < loupes.Length)
 		{
 			var loupe = loupes[iter];
-			float lloupe = 1.5f;
-			Vector3 lvar = loupe.transform.localPosition;
-			lvar.x = lloupe;
-			loupe.transform.localPosition = lvar;
-			var lvar1 = loupe.GetComponent(typeof(GUI_Texture_Animation)) as GUI_Texture_Animation;
-			lvar1.playing = false;
+			Vector3 loupePosition = loupe.transform.localPosition;
+			loupePosition.x = 1.5f;
+			loupe.transform.localPosition = loupePosition;
+			var loupeAnimation = loupe.GetComponent(typeof(GUI_Texture_Animation)) as GUI_Texture_Animation;
+			loupeAnimation.playing = false;
 			iter = iter + 1;
 		}
 	}
@@ -334,18 +333,15 @@ public class Inventory : MonoBehaviour
 				i = i + 1;
 			}
 		}
-		float lVar = Input.mousePosition.x / Screen.width;
-		Vector3 lVar0 = iconOnMouse.transform.position;
-		lVar0.x = lVar;
-		iconOnMouse.transform.position = lVar0;
-		float lVar2 = Input.mousePosition.y / Screen.height;
-		Vector3 lVar3 = iconOnMouse.transform.position;
-		lVar3.y = lVar2;
-		iconOnMouse.transform.position = lVar3;
-		int lVar5 = 4;
-		Vector3 lVar6 = iconOnMouse.transform.position;
-		lVar6.z = lVar5;
-		iconOnMouse.transform.position = lVar6;
+		Vector3 iconPosition = iconOnMouse.transform.position;
+		iconPosition.x = Input.mousePosition.x / Screen.width;
+		iconOnMouse.transform.position = iconPosition;
+		iconPosition = iconOnMouse.transform.position;
+		iconPosition.y = Input.mousePosition.y / Screen.height;
+		iconOnMouse.transform.position = iconPosition;
+		iconPosition = iconOnMouse.transform.position;
+		iconPosition.z = 4;
+		iconOnMouse.transform.position = iconPosition;
 		if (Data.curIconOnMouse == -1)
 		{
 			iconOnMouse.GetComponent<GUITexture>().texture = iconEmpty;
@@ -382,25 +378,25 @@ public class Inventory : MonoBehaviour
 	{
 		if (aIconAdd.length > 0)
 		{
-			string[] alist0 = (aIconAdd.Shift() as string).Split("#"[0]);
-			string lvar3 = alist0[1];
-			bool lvar4 = false;
-			if (lvar3 == "diary")
+			string[] entry = (aIconAdd.Shift() as string).Split("#"[0]);
+			string iconKey = entry[1];
+			bool iconFound = false;
+			if (iconKey == "diary")
 			{
 				iconAddIcon.GetComponent<GUITexture>().texture = diaryFeedbackIcon;
-				lvar4 = true;
+				iconFound = true;
 			}
-			else if (lvar3 == "help")
+			else if (iconKey == "help")
 			{
 				iconAddIcon.GetComponent<GUITexture>().texture = helpFeedbackIcon;
-				lvar4 = true;
+				iconFound = true;
 			}
-			else if (aIconsTable.ContainsKey(lvar3))
+			else if (aIconsTable.ContainsKey(iconKey))
 			{
-				iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[lvar3];
-				lvar4 = true;
+				iconAddIcon.GetComponent<GUITexture>().texture = aIconsTable[iconKey];
+				iconFound = true;
 			}
-			if (lvar4)
+			if (iconFound)
 			{
 				iconAddBG.SetActive(true);
 				iconAddIcon.SetActive(true);
@@ -527,11 +523,9 @@ public class Inventory : MonoBehaviour
 		if (scrollIndex > 0)
 		{
 			btnScrollLeft.SetActive(true);
-			var lVar23 = btnScrollLeft.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-			lVar23.Init();
+			(btnScrollLeft.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
 			btnScrollLeftTwo.SetActive(true);
-			var lVar24 = btnScrollLeftTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-			lVar24.Init();
+			(btnScrollLeftTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
 		}
 		else
 		{
@@ -559,16 +553,12 @@ public class Inventory : MonoBehaviour
 			}
 			i = i + 1;
 		}
-		var lVar45 = btnScrollLeft.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-		lVar45.Init();
-		var lVar46 = btnScrollLeftTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-		lVar46.Init();
+		(btnScrollLeft.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
+		(btnScrollLeftTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
 		btnScrollLeftTwo.SetActive(false);
 		btnScrollLeft.SetActive(false);
-		var lVar47 = btnScrollRightTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-		lVar47.Init();
-		var lVar48 = btnScrollRight.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-		lVar48.Init();
+		(btnScrollRightTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
+		(btnScrollRight.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
 		btnScrollRight.SetActive(false);
 		btnScrollRightTwo.SetActive(false);
 		btnLoupe.SetActive(false);
@@ -617,14 +607,13 @@ public class Inventory : MonoBehaviour
 		}
 		int howManyOwnedObjects = getCurrentInvLength();
 		checkForScrollButtons();
-		float lFloat15 = 0;
+		float slotOffset = 0;
 		int dif = 0;
 		if (state)
 		{
-			int lVar0 = 0;
-			Vector3 lVar1 = gameObject.transform.position;
-			lVar1.y = lVar0;
-			gameObject.transform.position = lVar1;
+			Vector3 position = gameObject.transform.position;
+			position.y = 0;
+			gameObject.transform.position = position;
 			aInventory = new Array();
 			if (scrollIndex < 0)
 			{
@@ -662,34 +651,28 @@ public class Inventory : MonoBehaviour
 			for (i = scrollIndex; i < dif + scrollIndex; i = i + 1)
 			{
 				go = UnityEngine.Object.Instantiate(preSlotInv, new Vector3(0, 0, 1.1f), Quaternion.identity) as GameObject;
-				float lFloat0 = freeSpaceLeft + lFloat15;
-				Rect lVar3 = go.GetComponent<GUITexture>().pixelInset;
-				lVar3.x = lFloat0;
-				go.GetComponent<GUITexture>().pixelInset = lVar3;
-				float lVar6 = 0;
-				Rect lVar7 = go.GetComponent<GUITexture>().pixelInset;
-				lVar7.y = lVar6;
-				go.GetComponent<GUITexture>().pixelInset = lVar7;
+				Rect inset = go.GetComponent<GUITexture>().pixelInset;
+				inset.x = freeSpaceLeft + slotOffset;
+				go.GetComponent<GUITexture>().pixelInset = inset;
+				inset = go.GetComponent<GUITexture>().pixelInset;
+				inset.y = 0;
+				go.GetComponent<GUITexture>().pixelInset = inset;
 				go.transform.parent = gameObject.transform;
-				float lVar9 = 0;
-				Vector3 lVar10 = go.transform.localPosition;
-				lVar10.x = lVar9;
-				go.transform.localPosition = lVar10;
+				Vector3 localPosition = go.transform.localPosition;
+				localPosition.x = 0;
+				go.transform.localPosition = localPosition;
 				go.name = "!slot";
 				GameObject icon = UnityEngine.Object.Instantiate(preIconInv, new Vector3(0, 0, 1.2f), Quaternion.identity) as GameObject;
-				float lFloat1 = (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2;
-				Rect lVar12 = icon.GetComponent<GUITexture>().pixelInset;
-				lVar12.y = lFloat1;
-				icon.GetComponent<GUITexture>().pixelInset = lVar12;
-				float lFloat2 = freeSpaceLeft + lFloat15 + go.GetComponent<GUITexture>().pixelInset.width / 2 - icon.GetComponent<GUITexture>().pixelInset.width / 2;
-				Rect lVar15 = icon.GetComponent<GUITexture>().pixelInset;
-				lVar15.x = lFloat2;
-				icon.GetComponent<GUITexture>().pixelInset = lVar15;
+				inset = icon.GetComponent<GUITexture>().pixelInset;
+				inset.y = (preSlotInv.GetComponent<GUITexture>().pixelInset.width - preIconInv.GetComponent<GUITexture>().pixelInset.width) / 2;
+				icon.GetComponent<GUITexture>().pixelInset = inset;
+				inset = icon.GetComponent<GUITexture>().pixelInset;
+				inset.x = freeSpaceLeft + slotOffset + go.GetComponent<GUITexture>().pixelInset.width / 2 - icon.GetComponent<GUITexture>().pixelInset.width / 2;
+				icon.GetComponent<GUITexture>().pixelInset = inset;
 				icon.transform.parent = gameObject.transform;
-				int lVar18 = 0;
-				Vector3 lVar19 = icon.transform.localPosition;
-				lVar19.x = lVar18;
-				icon.transform.localPosition = lVar19;
+				localPosition = icon.transform.localPosition;
+				localPosition.x = 0;
+				icon.transform.localPosition = localPosition;
 				if (!aIconsTable.ContainsKey(aPlayerOwnedInvObj[i].ToString()))
 				{
 					aIconsTable[aPlayerOwnedInvObj[i].ToString()] = Resources.Load("Inventory/" + Data.aObj[RuntimeServices.UnboxInt32(aPlayerOwnedInvObj[i]), 2]) as Texture2D;
@@ -697,56 +680,47 @@ public class Inventory : MonoBehaviour
 				icon.GetComponent<GUITexture>().texture = aIconsTable[aPlayerOwnedInvObj[i].ToString()];
 				icon.name = "!" + aPlayerOwnedInvObj[i];
 				aInventory.Push(icon);
-				lFloat15 = lFloat15 + invIconOffset * Data.scaleFactor;
+				slotOffset = slotOffset + invIconOffset * Data.scaleFactor;
 			}
 			if (rightScrollButtonVisible)
 			{
-				var lVar21 = btnScrollRight.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-				lVar21.Init();
-				var lVar22 = btnScrollRightTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-				lVar22.Init();
-				float lFloat3 = freeSpaceLeft + lFloat15 - 5;
-				Rect lVar25 = btnScrollRight.GetComponent<GUITexture>().pixelInset;
-				lVar25.x = lFloat3;
-				btnScrollRight.GetComponent<GUITexture>().pixelInset = lVar25;
-				float lFloat4 = freeSpaceLeft + lFloat15 + btnScrollRight.GetComponent<GUITexture>().pixelInset.width / 2;
-				Rect lVar28 = btnScrollRightTwo.GetComponent<GUITexture>().pixelInset;
-				lVar28.x = lFloat4;
-				btnScrollRightTwo.GetComponent<GUITexture>().pixelInset = lVar28;
+				(btnScrollRight.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
+				(btnScrollRightTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
+				Rect inset = btnScrollRight.GetComponent<GUITexture>().pixelInset;
+				inset.x = freeSpaceLeft + slotOffset - 5;
+				btnScrollRight.GetComponent<GUITexture>().pixelInset = inset;
+				inset = btnScrollRightTwo.GetComponent<GUITexture>().pixelInset;
+				inset.x = freeSpaceLeft + slotOffset + btnScrollRight.GetComponent<GUITexture>().pixelInset.width / 2;
+				btnScrollRightTwo.GetComponent<GUITexture>().pixelInset = inset;
 				btnScrollRightTwo.SetActive(true);
 				btnScrollRight.SetActive(true);
 			}
 			else
 			{
-				var lVar31 = btnScrollRight.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-				lVar31.Init();
-				var lVar32 = btnScrollRightTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions;
-				lVar32.Init();
+				(btnScrollRight.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
+				(btnScrollRightTwo.GetComponent(typeof(GUI_ScrollButton_Functions)) as GUI_ScrollButton_Functions).Init();
 				btnScrollRight.SetActive(false);
 				btnScrollRightTwo.SetActive(false);
 			}
 			showInventory();
 			if (MGS.invVisible || MGS.InvAlwaysVisible)
 			{
-				int lVar34 = 0;
-				Vector3 lVar35 = gameObject.transform.position;
-				lVar35.y = lVar34;
-				gameObject.transform.position = lVar35;
+				position = gameObject.transform.position;
+				position.y = 0;
+				gameObject.transform.position = position;
 			}
 			else
 			{
-				int lVar37 = -1;
-				Vector3 lVar38 = gameObject.transform.position;
-				lVar38.y = lVar37;
-				gameObject.transform.position = lVar38;
+				position = gameObject.transform.position;
+				position.y = -1;
+				gameObject.transform.position = position;
 			}
 		}
 		else
 		{
-			int lVar43 = -1;
-			Vector3 lVar44 = gameObject.transform.position;
-			lVar44.y = lVar43;
-			gameObject.transform.position = lVar44;
+			Vector3 position = gameObject.transform.position;
+			position.y = -1;
+			gameObject.transform.position = position;
 		}
 	}
 
@@ -792,8 +766,8 @@ public class Inventory : MonoBehaviour
 							pos = MGS.Cam2D.WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
 							if (Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 3] == "true" || Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 3] == "hide")
 							{
-								float lFloat0 = 0;
-								float lFloat1 = 0;
+								float loupeY = 0;
+								float loupeX = 0;
 								if (UnityBuiltins.parseInt(Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 0]) != 1)
 								{
 									if ((Data.aSceneObj[i] as GameObject).transform.Find("Helper"))
@@ -806,27 +780,27 @@ public class Inventory : MonoBehaviour
 											manualPositionHelper.gameObject.AddComponent(typeof(MeshRenderer));
 											print("Helper für Objekt " + Data.aSceneObj[i] + " benötigt Renderer Component!");
 											normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
-											lFloat0 = normalized.y;
-											lFloat1 = normalized.x;
+											loupeY = normalized.y;
+											loupeX = normalized.x;
 										}
 										else if (manualPositionHelper != null)
 										{
 											normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
-											lFloat0 = normalized.y;
-											lFloat1 = normalized.x;
+											loupeY = normalized.y;
+											loupeX = normalized.x;
 										}
-										lFloat0 = lFloat0 * MGS.Cam2D.GetComponent<Camera>().rect.height + MGS.Cam2D.GetComponent<Camera>().rect.y;
+										loupeY = loupeY * MGS.Cam2D.GetComponent<Camera>().rect.height + MGS.Cam2D.GetComponent<Camera>().rect.y;
 									}
 									else
 									{
-										float lFloat2 = 0.5f + MGS.Cam2D.GetComponent<Camera>().rect.y;
-										float lFloat3 = 1 - MGS.Cam2D.GetComponent<Camera>().rect.height;
-										lFloat0 = pos.y + (lFloat2 - pos.y) * lFloat3;
-										lFloat1 = pos.x;
+										float middleY = 0.5f + MGS.Cam2D.GetComponent<Camera>().rect.y;
+										float outsideHeight = 1 - MGS.Cam2D.GetComponent<Camera>().rect.height;
+										loupeY = pos.y + (middleY - pos.y) * outsideHeight;
+										loupeX = pos.x;
 									}
 								}
 								go = loupes[loupeCounter];
-								go.transform.position = new Vector3(lFloat1, lFloat0, 3);
+								go.transform.position = new Vector3(loupeX, loupeY, 3);
 								loupeCounter = loupeCounter + 1;
 								if (UnityBuiltins.parseInt(Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 0]) == 4)
 								{
@@ -851,8 +825,8 @@ public class Inventory : MonoBehaviour
 								{
 									pos = cam3d.WorldToViewportPoint((Data.aSceneObj[i] as GameObject).transform.position);
 								}
-								float lFloat4 = 0;
-								float lFloat5 = 0;
+								float loupeY = 0;
+								float loupeX = 0;
 								if ((Data.aSceneObj[i] as GameObject).transform.Find("Helper"))
 								{
 									objectWithHelper = Data.aSceneObj[i] as GameObject;
@@ -862,25 +836,25 @@ public class Inventory : MonoBehaviour
 										manualPositionHelper.gameObject.AddComponent(typeof(MeshRenderer));
 										print("Helper für Objekt " + Data.aSceneObj[i] + " benötigt Renderer Component!");
 										normalized = cam3d.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
-										lFloat4 = normalized.y;
-										lFloat5 = normalized.x;
+										loupeY = normalized.y;
+										loupeX = normalized.x;
 									}
 									else if (manualPositionHelper != null)
 									{
 										normalized = cam3d.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
-										lFloat4 = normalized.y;
-										lFloat5 = normalized.x;
+										loupeY = normalized.y;
+										loupeX = normalized.x;
 									}
 								}
 								else
 								{
-									float lFloat6 = 0.5f + cam3d.GetComponent<Camera>().rect.y;
-									float lFloat7 = 1 - cam3d.GetComponent<Camera>().rect.height;
-									lFloat4 = pos.y + (lFloat6 - pos.y) * lFloat7;
-									lFloat5 = pos.x;
+									float middleY = 0.5f + cam3d.GetComponent<Camera>().rect.y;
+									float outsideHeight = 1 - cam3d.GetComponent<Camera>().rect.height;
+									loupeY = pos.y + (middleY - pos.y) * outsideHeight;
+									loupeX = pos.x;
 								}
 								go = loupes[loupeCounter];
-								go.transform.position = new Vector3(lFloat5, lFloat4, 3);
+								go.transform.position = new Vector3(loupeX, loupeY, 3);
 								(go.GetComponent(typeof(GUI_Texture_Animation)) as GUI_Texture_Animation).statePointer = 1;
 								(go.GetComponent(typeof(GUI_Texture_Animation)) as GUI_Texture_Animation).playing = true;
 								loupeCounter = loupeCounter + 1;
@@ -907,37 +881,37 @@ public class Inventory : MonoBehaviour
 					if (UnityBuiltins.parseInt(Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 0]) != 1)
 					{
 						pos = MGS.Cam2D.WorldToViewportPoint((Data.aSceneObj[i] as GameObject).GetComponent<Renderer>().bounds.center);
-						float lFloat8 = 0;
-						float lFloat9 = 0;
+						float loupeY = 0;
+						float loupeX = 0;
 						if ((Data.aSceneObj[i] as GameObject).transform.Find("Helper") && (Data.aSceneObj[i] as GameObject) != MGS.Player)
 						{
 							GameObject objectWithHelper = Data.aSceneObj[i] as GameObject;
 							Transform manualPositionHelper = objectWithHelper.transform.Find("Helper");
 							if (manualPositionHelper != null && manualPositionHelper.GetComponent<Renderer>() == null)
 							{
-								print("Helper für Objekt " + Data.aSceneObj[i] + " benˆtigt Renderer Component!");
+								print("Helper für Objekt " + Data.aSceneObj[i] + " benötigt Renderer Component!");
 								manualPositionHelper.gameObject.AddComponent(typeof(MeshRenderer));
 								Vector3 normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
-								lFloat8 = normalized.y;
-								lFloat9 = normalized.x;
+								loupeY = normalized.y;
+								loupeX = normalized.x;
 							}
 							else if (manualPositionHelper != null)
 							{
 								Vector3 normalized = MGS.Cam2D.WorldToViewportPoint(manualPositionHelper.GetComponent<Renderer>().bounds.center);
-								lFloat8 = normalized.y;
-								lFloat9 = normalized.x;
+								loupeY = normalized.y;
+								loupeX = normalized.x;
 							}
-							lFloat8 = lFloat8 * MGS.Cam2D.GetComponent<Camera>().rect.height + MGS.Cam2D.GetComponent<Camera>().rect.y;
+							loupeY = loupeY * MGS.Cam2D.GetComponent<Camera>().rect.height + MGS.Cam2D.GetComponent<Camera>().rect.y;
 						}
 						else
 						{
-							float lFloat10 = 0.5f + MGS.Cam2D.GetComponent<Camera>().rect.y;
-							float lFloat11 = 1 - MGS.Cam2D.GetComponent<Camera>().rect.height;
-							lFloat8 = pos.y + (lFloat10 - pos.y) * lFloat11;
-							lFloat9 = pos.x;
+							float middleY = 0.5f + MGS.Cam2D.GetComponent<Camera>().rect.y;
+							float outsideHeight = 1 - MGS.Cam2D.GetComponent<Camera>().rect.height;
+							loupeY = pos.y + (middleY - pos.y) * outsideHeight;
+							loupeX = pos.x;
 						}
 						go = loupes[loupeCounter];
-						go.transform.position = new Vector3(lFloat9, lFloat8, 3);
+						go.transform.position = new Vector3(loupeX, loupeY, 3);
 						loupeCounter = loupeCounter + 1;
 						if (UnityBuiltins.parseInt(Data.aObj[RuntimeServices.UnboxInt32(Data.aSceneIndex[i]), 0]) == 4)
 						{
@@ -957,91 +931,75 @@ public class Inventory : MonoBehaviour
 
 	public virtual void initInv()
 	{
-		float lFloat0 = iconOnMouse.GetComponent<GUITexture>().pixelInset.x * Data.scaleFactor;
-		Rect lVar0 = iconOnMouse.GetComponent<GUITexture>().pixelInset;
-		lVar0.x = lFloat0;
-		iconOnMouse.GetComponent<GUITexture>().pixelInset = lVar0;
-		float lFloat1 = iconOnMouse.GetComponent<GUITexture>().pixelInset.y * Data.scaleFactor;
-		Rect lVar4 = iconOnMouse.GetComponent<GUITexture>().pixelInset;
-		lVar4.y = lFloat1;
-		iconOnMouse.GetComponent<GUITexture>().pixelInset = lVar4;
-		float lFloat2 = iconOnMouse.GetComponent<GUITexture>().pixelInset.height * Data.scaleFactor;
-		Rect lVar8 = iconOnMouse.GetComponent<GUITexture>().pixelInset;
-		lVar8.height = lFloat2;
-		iconOnMouse.GetComponent<GUITexture>().pixelInset = lVar8;
-		float lFloat3 = iconOnMouse.GetComponent<GUITexture>().pixelInset.width * Data.scaleFactor;
-		Rect lVar12 = iconOnMouse.GetComponent<GUITexture>().pixelInset;
-		lVar12.width = lFloat3;
-		iconOnMouse.GetComponent<GUITexture>().pixelInset = lVar12;
+		Rect inset = iconOnMouse.GetComponent<GUITexture>().pixelInset;
+		inset.x = iconOnMouse.GetComponent<GUITexture>().pixelInset.x * Data.scaleFactor;
+		iconOnMouse.GetComponent<GUITexture>().pixelInset = inset;
+		inset = iconOnMouse.GetComponent<GUITexture>().pixelInset;
+		inset.y = iconOnMouse.GetComponent<GUITexture>().pixelInset.y * Data.scaleFactor;
+		iconOnMouse.GetComponent<GUITexture>().pixelInset = inset;
+		inset = iconOnMouse.GetComponent<GUITexture>().pixelInset;
+		inset.height = iconOnMouse.GetComponent<GUITexture>().pixelInset.height * Data.scaleFactor;
+		iconOnMouse.GetComponent<GUITexture>().pixelInset = inset;
+		inset = iconOnMouse.GetComponent<GUITexture>().pixelInset;
+		inset.width = iconOnMouse.GetComponent<GUITexture>().pixelInset.width * Data.scaleFactor;
+		iconOnMouse.GetComponent<GUITexture>().pixelInset = inset;
 		initXPosition = (Screen.width - Screen.height * 1.33333337306976f) * 0.5f / Screen.width;
-		int lVar16 = 0;
-		Vector3 lVar17 = invPanel.transform.position;
-		lVar17.x = lVar16;
-		invPanel.transform.position = lVar17;
-		int lVar19 = 0;
-		Vector3 lVar20 = invPanel.transform.position;
-		lVar20.y = lVar19;
-		invPanel.transform.position = lVar20;
-		int lVar22 = 1;
-		Vector3 lVar23 = invPanel.transform.position;
-		lVar23.z = lVar22;
-		invPanel.transform.position = lVar23;
+		Vector3 position = invPanel.transform.position;
+		position.x = 0;
+		invPanel.transform.position = position;
+		position = invPanel.transform.position;
+		position.y = 0;
+		invPanel.transform.position = position;
+		position = invPanel.transform.position;
+		position.z = 1;
+		invPanel.transform.position = position;
 		invWidth = Data.widthPercentUsedInSafeFrame * Screen.width;
-		float lFloat4 = Screen.height * 0.12f;
-		Rect lVar25 = preSlotInv.GetComponent<GUITexture>().pixelInset;
-		lVar25.width = lFloat4;
-		preSlotInv.GetComponent<GUITexture>().pixelInset = lVar25;
-		float lFloat5 = lFloat4;
-		Rect lVar28 = preSlotInv.GetComponent<GUITexture>().pixelInset;
-		lVar28.height = lFloat5;
-		preSlotInv.GetComponent<GUITexture>().pixelInset = lVar28;
-		float lFloat6 = Screen.height * 0.1f;
-		Rect lVar31 = preIconInv.GetComponent<GUITexture>().pixelInset;
-		lVar31.width = lFloat6;
-		preIconInv.GetComponent<GUITexture>().pixelInset = lVar31;
-		float lFloat7 = lFloat6;
-		Rect lVar34 = preIconInv.GetComponent<GUITexture>().pixelInset;
-		lVar34.height = lFloat7;
-		preIconInv.GetComponent<GUITexture>().pixelInset = lVar34;
-		float lFloat8 = invWidth;
-		Rect lVar37 = (GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset;
-		lVar37.width = lFloat8;
-		(GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset = lVar37;
-		float lFloat9 = Screen.height * 0.125f;
-		Rect lVar40 = (GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset;
-		lVar40.height = lFloat9;
-		(GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset = lVar40;
+		float slotSize = Screen.height * 0.12f;
+		inset = preSlotInv.GetComponent<GUITexture>().pixelInset;
+		inset.width = slotSize;
+		preSlotInv.GetComponent<GUITexture>().pixelInset = inset;
+		inset = preSlotInv.GetComponent<GUITexture>().pixelInset;
+		inset.height = slotSize;
+		preSlotInv.GetComponent<GUITexture>().pixelInset = inset;
+		float iconSize = Screen.height * 0.1f;
+		inset = preIconInv.GetComponent<GUITexture>().pixelInset;
+		inset.width = iconSize;
+		preIconInv.GetComponent<GUITexture>().pixelInset = inset;
+		inset = preIconInv.GetComponent<GUITexture>().pixelInset;
+		inset.height = iconSize;
+		preIconInv.GetComponent<GUITexture>().pixelInset = inset;
+		inset = (GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset;
+		inset.width = invWidth;
+		(GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset = inset;
+		inset = (GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset;
+		inset.height = Screen.height * 0.125f;
+		(GameObject.Find("DlgPanel")).GetComponent<GUITexture>().pixelInset = inset;
 		MGS.InventoryActionHeight = (int)(Screen.height * 0.125f);
 		if (MGS.showInvButton)
 		{
-			float lFloat10 = 0;
-			Vector3 lVar43 = ShowInvButton.transform.position;
-			lVar43.y = lFloat10;
-			ShowInvButton.transform.position = lVar43;
+			position = ShowInvButton.transform.position;
+			position.y = 0;
+			ShowInvButton.transform.position = position;
 		}
-		float lFloat11 = initXPosition;
-		Vector3 lVar47 = gameObject.transform.position;
-		lVar47.x = lFloat11;
-		gameObject.transform.position = lVar47;
+		position = gameObject.transform.position;
+		position.x = initXPosition;
+		gameObject.transform.position = position;
 	}
 
 	public virtual void showInventory()
 	{
 		print("ShowInventory");
-		float lFloat0 = 0;
-		Vector3 lVar0 = gameObject.transform.position;
-		lVar0.y = lFloat0;
-		gameObject.transform.position = lVar0;
+		Vector3 position = gameObject.transform.position;
+		position.y = 0;
+		gameObject.transform.position = position;
 		if ((GameObject.Find("Main").GetComponent(typeof(MainGameScript)) as MainGameScript).showInvButton)
 		{
-			float lFloat1 = -10;
-			Vector3 lVar2 = ShowInvButton.transform.position;
-			lVar2.y = lFloat1;
-			ShowInvButton.transform.position = lVar2;
-			float lFloat2 = 0;
-			Vector3 lVar5 = HideInvButton.transform.position;
-			lVar5.y = lFloat2;
-			HideInvButton.transform.position = lVar5;
+			position = ShowInvButton.transform.position;
+			position.y = -10;
+			ShowInvButton.transform.position = position;
+			position = HideInvButton.transform.position;
+			position.y = 0;
+			HideInvButton.transform.position = position;
 		}
 		if (Data.touchLayout == TouchLayouts.CenterSideButtons)
 		{
@@ -1073,10 +1031,9 @@ public class Inventory : MonoBehaviour
 	public virtual void hideInventory()
 	{
 		int i;
-		int lFloat99 = -1;
-		Vector3 lVar0 = gameObject.transform.position;
-		lVar0.y = lFloat99;
-		gameObject.transform.position = lVar0;
+		Vector3 position = gameObject.transform.position;
+		position.y = -1;
+		gameObject.transform.position = position;
 		sidePanel.SetActive(false);
 		sidePanelCenter.SetActive(false);
 		iconAddBG.SetActive(false);
@@ -1084,14 +1041,12 @@ public class Inventory : MonoBehaviour
 		print("HideInventory");
 		if ((GameObject.Find("Main").GetComponent(typeof(MainGameScript)) as MainGameScript).showInvButton)
 		{
-			float lFloat10 = 0;
-			Vector3 lVar2 = ShowInvButton.transform.position;
-			lVar2.y = lFloat10;
-			ShowInvButton.transform.position = lVar2;
-			float lFloat11 = -10;
-			Vector3 lVar5 = HideInvButton.transform.position;
-			lVar5.y = lFloat11;
-			HideInvButton.transform.position = lVar5;
+			position = ShowInvButton.transform.position;
+			position.y = 0;
+			ShowInvButton.transform.position = position;
+			position = HideInvButton.transform.position;
+			position.y = -10;
+			HideInvButton.transform.position = position;
 		}
 		btnDiary.SetActive(false);
 		btnMenu.SetActive(false);
