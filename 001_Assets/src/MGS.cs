@@ -2761,7 +2761,7 @@ public class MainGameScript : MonoBehaviour
 	public virtual void LoadFromSlot(int index)
 	{
 	    string[] parts = (Data.aSaveGames[index]as string).Split('|'); //single save-entries include: |SceneNumber|SceneObjectData|Inventory|InventoryObjectData|playCharacterNumber|switchButton|skripts|availableChars
-	    string zero = parts[0];
+	    string sceneNumber = parts[0];
 		string[,] aObj = Data.aObj;
 		
 	   	currentPlayerIndex = (Int32.Parse(parts[4]));
@@ -2783,7 +2783,7 @@ public class MainGameScript : MonoBehaviour
             aObj[i,10] = _unPacked[3];
         }
 
-	   	String levelName = zero.ToString();
+	   	String levelName = sceneNumber.ToString();
 
         if (Data.aObj[Data.timersArray,3] != "false")
         {
@@ -2832,7 +2832,7 @@ public class MainGameScript : MonoBehaviour
         string[] parts = Data.autoSave.Split('|');
         //single save-entries include: |SceneNumber|SceneObjectData|Inventory|InventoryObjectData|playCharacterNumber|switchButton|skripts|availableChars|
 		
-        string zero = parts[0];
+        string sceneNumber = parts[0];
         string[,] aObj = Data.aObj;
 
         currentPlayerIndex = (Int32.Parse(parts[4]));
@@ -2853,7 +2853,7 @@ public class MainGameScript : MonoBehaviour
                 aObj[i, 9] = _unPacked[2];
                 aObj[i, 10] = _unPacked[3];
             }
-        string levelName = zero.ToString();
+        string levelName = sceneNumber.ToString();
 
         if (Data.aObj[Data.timersArray, 3] != "false")
         {

@@ -78,9 +78,8 @@ public class MenuOptionsPanel : MonoBehaviour {
 	    }
 	    
 	    else if(inGameGUI){
-	    	var camPosY2=0;
 	    	var pos= transform.gameObject.transform.position;
-	    	pos.y = camPosY2;
+	    	pos.y = 0;
 	    	transform.gameObject.transform.position=pos;
 			
 			var camPosZ2= MGS.Cam2D.transform.position.z+200;
@@ -88,9 +87,8 @@ public class MenuOptionsPanel : MonoBehaviour {
 	    	pos.z=camPosZ2;
 	    	transform.gameObject.transform.position=pos;
 			
-			var camPos2=0;
 	    	pos= transform.gameObject.transform.position;
-	    	pos.x=camPos2;
+	    	pos.x=0;
 	    	transform.gameObject.transform.position=pos;
 	    }
 	    
@@ -117,9 +115,8 @@ public class MenuOptionsPanel : MonoBehaviour {
 	    pos.x=camPos;
 	    transform.gameObject.transform.position=pos;
 		
-		var camPosZ2= 300;
 		pos= transform.gameObject.transform.position;
-	    pos.z=camPosZ2;
+	    pos.z=300;
 	    transform.gameObject.transform.position=pos;
 		
 		

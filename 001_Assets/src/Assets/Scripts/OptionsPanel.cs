@@ -43,9 +43,8 @@ public class OptionsPanel : MonoBehaviour {
 	    pos.x=camPos;
 	    transform.gameObject.transform.position=pos;
 		
-		var camPosZ2= 300;
 		pos= transform.gameObject.transform.position;
-	    pos.z=camPosZ2;
+	    pos.z=300;
 	    transform.gameObject.transform.position=pos;
 	}
 	

@@ -30,8 +30,8 @@ public class PortalButton : MonoBehaviour {
 
 		MGS.TooltipTopAlwaysVisible=true;
 		
-		Interpreter money4 = (Interpreter)GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter));
-		money4.SetAction(int.Parse(transform.gameObject.name),13);
+		Interpreter interpreter = (Interpreter)GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter));
+		interpreter.SetAction(int.Parse(transform.gameObject.name),13);
 
 	}
 }

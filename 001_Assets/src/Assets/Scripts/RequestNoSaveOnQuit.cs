@@ -27,6 +27,6 @@ public class RequestNoSaveOnQuit : MonoBehaviour {
 		
 		((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
 		Time.timeScale=1;
-		((MainGameScript)MGS.GetComponent(typeof(MainGameScript))).GoToMainMenu();
+		MGS.GoToMainMenu();
 	}
 }

@@ -45,7 +45,7 @@ public class SaveRequest : MonoBehaviour {
 		if(Data.wantsToMenu){
 			((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
 			Data.menu=true;
-			((MainGameScript)MGS.GetComponent(typeof(MainGameScript))).GoToMainMenu();
+			MGS.GoToMainMenu();
 		}
 		else {
 			((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();

@@ -19,7 +19,6 @@ public class LoadMainMenu : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool boolean = true;
 		( ( GUI_ScaleAndPosition_Advanced )cinemaButton.GetComponent( typeof( GUI_ScaleAndPosition_Advanced ) ) ).AdjustGUI( );
 		cinemaButton.SetActive( false );
 		MGS = ( ( MainGameScript )GameObject.Find( "Main" ).GetComponent( typeof( MainGameScript ) ) );
@@ -75,7 +74,7 @@ public class LoadMainMenu : MonoBehaviour
 		{
 			Data.menu = true;
 		}
-		if( inventory.state != boolean )
+		if( !inventory.state )
 		{
 			inventory.state = true;
 		}

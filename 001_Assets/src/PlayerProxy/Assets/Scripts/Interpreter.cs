@@ -710,7 +710,7 @@ public partial class Interpreter : MonoBehaviour
 		//Kombinationsflag setzen
 		if( temp.length == 4 )//einzelne Kombination        
         {
-			bool uu = false;
+			bool combinationFound = false;
  				
 			for( int k = 1, x = 0; k > 0; k ++ )
 			{
@@ -723,12 +723,12 @@ public partial class Interpreter : MonoBehaviour
                     else Data.aObj[x,3] = temp[3] as string;  
                        
 					k = -1;
-					uu = true;
+					combinationFound = true;
 				}
 				
 			}
 				
-			if( !uu ) throw (new System.Exception(" Kombinationsflag in " + (temp[0] as string) + " sollte gesetzt werden.. keine Kombination mit " + (temp[2] as string) + " angegeben!" ));
+			if( !combinationFound ) throw (new System.Exception(" Kombinationsflag in " + (temp[0] as string) + " sollte gesetzt werden.. keine Kombination mit " + (temp[2] as string) + " angegeben!" ));
 		}
 		else if( Equals(temp[1],"Interact") )
 		{
@@ -1454,8 +1454,8 @@ public partial class Interpreter : MonoBehaviour
 				{
 					print( "CharacterAnimations/" + curScr.aniDirectory + "/" + (temp[1] as string) );
 					
-					GameObject go1 = (GameObject) Resources.Load( "CharacterAnimations/" + curScr.aniDirectory + "/" + curScr.aniDirectory + "@" + (temp[1] as string) );
-					clip = go1.animation.GetClip( (temp[1] as string) );
+					GameObject clipObj = (GameObject) Resources.Load( "CharacterAnimations/" + curScr.aniDirectory + "/" + curScr.aniDirectory + "@" + (temp[1] as string) );
+					clip = clipObj.animation.GetClip( (temp[1] as string) );
 
 					go.animation.AddClip( clip, (temp[1] as string) );
 				}
@@ -1574,8 +1574,8 @@ public partial class Interpreter : MonoBehaviour
 			{
 				print( "CharacterAnimations/" + curScr.aniDirectory + "/" + (temp[1] as string) );
 				
-				GameObject go1 = (GameObject) Resources.Load( "CharacterAnimations/" + curScr.aniDirectory + "/" + curScr.aniDirectory + "@" + (temp[1] as string) );
-				clip = go1.animation.GetClip( (temp[1] as string) );
+				GameObject clipObj = (GameObject) Resources.Load( "CharacterAnimations/" + curScr.aniDirectory + "/" + curScr.aniDirectory + "@" + (temp[1] as string) );
+				clip = clipObj.animation.GetClip( (temp[1] as string) );
 
 				go.animation.AddClip( clip, (temp[1] as string) );
 			}			
@@ -1981,17 +1981,17 @@ public partial class Interpreter : MonoBehaviour
 		
 		if(para == "right")
 		{
-			float sixi = go.transform.Find("steinkopf").transform.localEulerAngles.y+10;
-			Vector3 sixe = go.transform.Find("steinkopf").transform.localEulerAngles;
-			sixe.y = sixi;
-			go.transform.Find("steinkopf").transform.localEulerAngles = sixe;
+			float angleY = go.transform.Find("steinkopf").transform.localEulerAngles.y+10;
+			Vector3 angles = go.transform.Find("steinkopf").transform.localEulerAngles;
+			angles.y = angleY;
+			go.transform.Find("steinkopf").transform.localEulerAngles = angles;
 		}
 		else
 		{
-			float sixi = go.transform.Find("steinkopf").transform.localEulerAngles.y-10;
-			Vector3 sixe = go.transform.Find("steinkopf").transform.localEulerAngles;
-			sixe.y = sixi;
-			go.transform.Find("steinkopf").transform.localEulerAngles = sixe;
+			float angleY = go.transform.Find("steinkopf").transform.localEulerAngles.y-10;
+			Vector3 angles = go.transform.Find("steinkopf").transform.localEulerAngles;
+			angles.y = angleY;
+			go.transform.Find("steinkopf").transform.localEulerAngles = angles;
 		}
 	}
 	
@@ -2533,8 +2533,8 @@ public partial class Interpreter : MonoBehaviour
 			//Attribute vom aktuellen Character einlesen
 			string scid = (string) temp[0];
 			
-			var characterS = GameObject.Find("Main").GetComponent(typeof(SpeakerColors)) as SpeakerColors;
-			var c = characterS.tempSpeakerTable;
+			var speakerColors = GameObject.Find("Main").GetComponent(typeof(SpeakerColors)) as SpeakerColors;
+			var c = speakerColors.tempSpeakerTable;
 			
 			PanelInventory.hideInventory();
 			

@@ -29,7 +29,7 @@ public class DownloadSP : MonoBehaviour
 	
 	public virtual  void  DownloadFile (){
 		System.Text.UnicodeEncoding e = new System.Text.UnicodeEncoding ();
-		string strTestText = e.GetString (w.bytes);
+		string text = e.GetString (w.bytes);
 		
 		string directory = Application.dataPath.Substring (0, Application.dataPath.Length - 5);
 		directory = directory.Substring (0, directory.LastIndexOf ("/"));
@@ -39,7 +39,7 @@ public class DownloadSP : MonoBehaviour
 		if (!Directory.Exists (directory + "/Documents"))
 			Directory.CreateDirectory (directory + "/Documents");
 			
-		File.WriteAllText (directory + "/Documents/" + fileName + ".txt", strTestText);
+		File.WriteAllText (directory + "/Documents/" + fileName + ".txt", text);
 		
 		if (updateScreenplay)
 			UpdateScreenplay ();
