@@ -20,9 +20,9 @@ namespace Player
 				else if (args[i] == "--data") data = args[i + 1];
 				else if (args[i] == "--screen") screen = args[i + 1].Split('x');
 			}
-			string resources = Path.Combine("001_Assets", "src", "Resources");
+			string resources = Path.Combine("src", "Resources");
 			for (string dir = AppContext.BaseDirectory; dir != null && !Directory.Exists(resources); dir = Path.GetDirectoryName(dir.TrimEnd('/')))
-				resources = Path.Combine(dir, "001_Assets", "src", "Resources");
+				resources = Path.Combine(dir, "src", "Resources");
 			GameHost.Start(data, platform, resources, int.Parse(screen[0]), int.Parse(screen[1]));
 			GameHost.Wait(1);
 			Console.Write(GameHost.Show());

@@ -7,7 +7,7 @@ using UnityEngine;
 // Runs the game as the Player does, for the tests: a fresh data folder, the menu's first-start notice closed.
 public static class Play
 {
-	public static string Resources = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../001_Assets/src/Resources"));
+	public static string Resources = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources"));
 	public static StringWriter Output;
 	static readonly string Folders = Path.Combine(Path.GetTempPath(), "tunguska-tests");
 
