@@ -2,7 +2,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// The screenplay's commands and the rules the jobs rest on, run through the developer console.
+// The screenplay's commands and the rules the game rests on, run through the developer console.
 public class ScreenplayTests
 {
 	static string Var(string name) { return Data.aObj[Play.Row(name), 3]; }

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // Playing a scene: pointing, looking, using, walking, items, dialogs, videos, menus in the game.
-public class PlayJobTests
+public class PlayTests
 {
 	static void HallWithKey()
 	{

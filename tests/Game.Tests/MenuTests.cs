@@ -4,8 +4,8 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// The main menu's jobs, played as a person does.
-public class MenuJobTests
+// The main menu, played as a person plays it.
+public class MenuTests
 {
 	[Fact]
 	public void BootReachesTheMainMenuWithTheFirstStartNotice()

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // Language packs and screenplay updates, fetched from a server on this machine.
-public class DownloadJobTests
+public class DownloadTests
 {
 	static void StepUntil(System.Func<bool> done)
 	{
