@@ -163,7 +163,7 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 	public virtual void DownloadComplete (
 			) 
 	{
-		if (skip || !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(downloadWWW.bytes, null))
+		if (skip || downloadWWW.bytes != null)
 		{
 			if (!Directory.Exists(path + "/Documents"))
 			{

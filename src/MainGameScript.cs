@@ -854,7 +854,7 @@ public class MainGameScript : MonoBehaviour
         {
             #region toEndObjKombination
 
-            if (toEndObjKombination && !Boo.Lang.Runtime.RuntimeServices.ToBool(Data.clickOutOfSafeFrame))
+            if (toEndObjKombination && !Data.clickOutOfSafeFrame)
             {
                 stopObjKombination();
                 toEndObjKombination = false;
@@ -990,11 +990,11 @@ public class MainGameScript : MonoBehaviour
 					#endregion
 
 	            }
-				else if (TabletTouchControl && !Boo.Lang.Runtime.RuntimeServices.ToBool(Data.clickOutOfSafeFrame))
+				else if (TabletTouchControl && !Data.clickOutOfSafeFrame)
 				{
                     click = true;
 				}
-				else if(!Boo.Lang.Runtime.RuntimeServices.ToBool(Data.clickOutOfSafeFrame))
+				else if(!Data.clickOutOfSafeFrame)
 				{
 					#region outSafeFrame
 					click = true; 
@@ -2180,7 +2180,7 @@ public class MainGameScript : MonoBehaviour
     public virtual void WalkOnMesh()
     {
 
-        if (!Boo.Lang.Runtime.RuntimeServices.ToBool(Data.clickOutOfSafeFrame))
+        if (!Data.clickOutOfSafeFrame)
         {
             if (newWalkMeshSolution)
             {

@@ -20,15 +20,6 @@ namespace Boo.Lang.Runtime
 			if (Numeric(lhs) && Numeric(rhs)) return Convert.ToDouble(lhs) == Convert.ToDouble(rhs);
 			return lhs.Equals(rhs) || rhs.Equals(lhs);
 		}
-		public static bool ToBool(object value)
-		{
-			if (value == null) return false;
-			if (value is bool) return (bool)value;
-			if (value is string) return ((string)value).Length > 0;
-			if (value is UnityEngine.Object) return (UnityEngine.Object)value;
-			return true;
-		}
 		public static object Coerce(object value, Type toType) { return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType); }
-		public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
 	}
 }

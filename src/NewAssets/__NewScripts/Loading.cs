@@ -338,10 +338,10 @@ public class Loading : MonoBehaviour
 		info = info.Substring(0, info.LastIndexOf("/"));
 		String text = null;
 		String[] lines = null;
-		if (File.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(info, "/Documents/screenplayUpdate.txt")))
+		if (File.Exists(info + "/Documents/screenplayUpdate.txt"))
 		{
 			print("Load From Update");
-			StreamReader resourceText = new StreamReader(Boo.Lang.Runtime.RuntimeServices.op_Addition(info, "/Documents/screenplayUpdate.txt"), System.Text.Encoding.Unicode);
+			StreamReader resourceText = new StreamReader(info + "/Documents/screenplayUpdate.txt", System.Text.Encoding.Unicode);
 			String str = null;
 			ArrayList dummy = new ArrayList();
 			while (! resourceText.EndOfStream)
@@ -361,7 +361,7 @@ public class Loading : MonoBehaviour
 		}
 		else
 		{
-			myTextFile = ((TextAsset)Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Screenplays/", "screenplay"), typeof(TextAsset)));
+			myTextFile = ((TextAsset)Resources.Load("Screenplays/screenplay", typeof(TextAsset)));
 			text = System.Text.Encoding.UTF8.GetString(myTextFile.bytes);
 			lines = ((String[])text.Split("\n" [0]));
 			print("Aus Resources geladen");
@@ -387,11 +387,11 @@ public class Loading : MonoBehaviour
 	{
 		string info = Application.dataPath.Substring(0, (Application.dataPath.Length - 5));
 		info = info.Substring(0, info.LastIndexOf("/"));
-		if (File.Exists(Boo.Lang.Runtime.RuntimeServices.op_Addition(info, "/Documents/screenplayUpdate.txt")))
+		if (File.Exists(info + "/Documents/screenplayUpdate.txt"))
 		{
 			String[] lines = null;
 			print("Load From Update");
-			StreamReader resourceText = new StreamReader(Boo.Lang.Runtime.RuntimeServices.op_Addition(info, "/Documents/screenplayUpdate.txt"), System.Text.Encoding.Unicode);
+			StreamReader resourceText = new StreamReader(info + "/Documents/screenplayUpdate.txt", System.Text.Encoding.Unicode);
 			String str = null;
 			ArrayList dummy = new ArrayList();
 			while (! resourceText.EndOfStream)
