@@ -343,18 +343,18 @@ public class Loading : MonoBehaviour
 			print("Load From Update");
 			StreamReader resourceText = new StreamReader(info + "/Documents/screenplayUpdate.txt", System.Text.Encoding.Unicode);
 			String str = null;
-			ArrayList dummy = new ArrayList();
+			ArrayList readLines = new ArrayList();
 			while (! resourceText.EndOfStream)
 			{
 				str = resourceText.ReadLine();
-				dummy.Add(str);
+				readLines.Add(str);
 			}
 			resourceText.Close();
-			lines = new String[dummy.Count];
+			lines = new String[readLines.Count];
 			{
-				for (int i = 0; i < dummy.Count; i++)
+				for (int i = 0; i < readLines.Count; i++)
 				{
-					lines[i] = dummy[i] as String;
+					lines[i] = readLines[i] as String;
 				}
 			}
 			print("Update geladen");
@@ -393,19 +393,19 @@ public class Loading : MonoBehaviour
 			print("Load From Update");
 			StreamReader resourceText = new StreamReader(info + "/Documents/screenplayUpdate.txt", System.Text.Encoding.Unicode);
 			String str = null;
-			ArrayList dummy = new ArrayList();
+			ArrayList readLines = new ArrayList();
 			while (! resourceText.EndOfStream)
 			{
 				str = resourceText.ReadLine();
-				dummy.Add(str);
+				readLines.Add(str);
 			}
 			resourceText.Close();
-			lines = new String[dummy.Count];
+			lines = new String[readLines.Count];
 			int i;
 			{
-				for (i = 0; i < dummy.Count; i++)
+				for (i = 0; i < readLines.Count; i++)
 				{
-					lines[i] = dummy[i] as String;
+					lines[i] = readLines[i] as String;
 				}
 			}
 			String[,] obj = (string[,])(System.Array.CreateInstance(typeof(string), new int[]{lines.Length, 16}));
@@ -429,7 +429,7 @@ public class Loading : MonoBehaviour
 	
 	public virtual void SearchForGlobalObjects()
 	{
-		SpeakerColors dummy = ( ( SpeakerColors )GameObject.Find( "Main" ).GetComponent( typeof( SpeakerColors ) ) );
+		SpeakerColors speakerColors = ( ( SpeakerColors )GameObject.Find( "Main" ).GetComponent( typeof( SpeakerColors ) ) );
 		{
 			for (int i = this.globalSceneIndex + 1; i < this.objLength; i += 1)
 			{
@@ -441,7 +441,7 @@ public class Loading : MonoBehaviour
 				}
 				if (this.go != null)
 				{
-					dummy.ChangeName(this.go.gameObject.name, i);
+					speakerColors.ChangeName(this.go.gameObject.name, i);
 					this.go.gameObject.name = i.ToString();
 					Data.aSceneObj.Push(this.go);
 					Data.aSceneIndex.Push(i);
