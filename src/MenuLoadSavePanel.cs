@@ -118,29 +118,28 @@ public class MenuLoadSavePanel : MonoBehaviour
 			fields = (Array)(Data.aSaveGames[i] as string).Split(new char[]{"|"[0]});
 			slot = (GameObject)UnityEngine.Object.Instantiate(saveSlotPrefab, new Vector3(0.54f, 0.77f - 0.4f * slotNumber, -7), new Quaternion(0, 0, 0, 0));
 			SaveSlotFunctions saveSlotFunctions = (SaveSlotFunctions)slot.GetComponent(typeof(SaveSlotFunctions));
-			int leadingValue = i;
 			string text = fields[3] + i.ToString();
 			object obj = fields[1];
-			string item;
+			string location;
 			if (!(obj is string))
 			{
-				item = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(string));
+				location = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(string));
 			}
 			else
 			{
-				item = (string)obj;
+				location = (string)obj;
 			}
 			object obj2 = fields[2];
-			string item2;
+			string picture;
 			if (!(obj2 is string))
 			{
-				item2 = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(string));
+				picture = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(obj2, typeof(string));
 			}
 			else
 			{
-				item2 = (string)obj2;
+				picture = (string)obj2;
 			}
-			saveSlotFunctions.Init(leadingValue, text, item, item2, true);
+			saveSlotFunctions.Init(i, text, location, picture, true);
 			slot.transform.parent = slotScrollPanel.transform;
 			localPosition = slot.transform.localPosition;
 			localPosition.z = -7;
