@@ -16,8 +16,7 @@ public class GUI_Bar : MonoBehaviour
 			) 
 	{
 		position = gameObject.transform.localPosition;
-		System.Int32 switchValue = optionIndex;
-		if (switchValue == 0)
+		if (optionIndex == 0)
 		{
 			for (int i = 0; i < visualization.Length; i++)
 			{
@@ -31,7 +30,7 @@ public class GUI_Bar : MonoBehaviour
 				}
 			}
 		}
-		else if (switchValue == 1)
+		else if (optionIndex == 1)
 		{
 			for (int i = 0; i < visualization.Length; i++)
 			{
@@ -54,8 +53,7 @@ public class GUI_Bar : MonoBehaviour
 	public virtual void computePosition (
 			) 
 	{
-		System.Int32 switchValue = optionIndex;
-		if (switchValue == 0)
+		if (optionIndex == 0)
 		{
 			for (int i = 0; i < visualization.Length; i++)
 			{
@@ -69,7 +67,7 @@ public class GUI_Bar : MonoBehaviour
 				}
 			}
 		}
-		else if (switchValue == 1)
+		else if (optionIndex == 1)
 		{
 			for (int i = 0; i < visualization.Length; i++)
 			{

@@ -15,12 +15,11 @@ public class GUI_BarMask : MonoBehaviour
 			) 
 	{
 		position = gameObject.transform.localPosition;
-		System.Int32 switchValue = optionIndex;
-		if (switchValue == 0)
+		if (optionIndex == 0)
 		{
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - (5 - Data.musicStrength) * step, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 		}
-		else if (switchValue == 1)
+		else if (optionIndex == 1)
 		{
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - (5 - Data.soundStrength) * step, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 		}
@@ -33,12 +32,11 @@ public class GUI_BarMask : MonoBehaviour
 	public virtual void computePosition (
 			) 
 	{
-		System.Int32 switchValue = optionIndex;
-		if (switchValue == 0)
+		if (optionIndex == 0)
 		{
 			gameObject.transform.localPosition = new Vector3(position.x - (5 - Data.musicStrength) * step, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 		}
-		else if (switchValue == 1)
+		else if (optionIndex == 1)
 		{
 			gameObject.transform.localPosition = new Vector3(position.x - (5 - Data.soundStrength) * step, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 		}
